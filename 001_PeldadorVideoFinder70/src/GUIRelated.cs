@@ -14,11 +14,11 @@ using Peldador.TransApplet70.Results_1N;
 using Peldador.TransApplet70.ImageSignature70;
 using Peldador.TransApplet70.ImagePreProcessing70;
 
-using Peldador.TransAppletParameters70;
+using Peldador.TransApplet70.TransAppletParameters70;
 using Peldador.TransApplet70.EntryPoint70;
 using Peldador.TransApplet80.VideoFinderInput80;
 using Peldador.TransApplet80.VideoInput80;
-using Peldador.TransApplet30.Batch70;
+using Peldador.TransApplet70.Batch70;
 
 namespace Peldador.VideoFinder70
 {

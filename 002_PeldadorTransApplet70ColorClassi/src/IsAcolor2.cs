@@ -1,9 +1,9 @@
 using System;
-using Peldador.ImagePreProcessing70;
+using Peldador.TransApplet70.ImagePreProcessing70;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Peldador.ImagePacket70;
-using Peldador.ReductionFilter70;
+using Peldador.TransApplet70.ImagePacket70;
+using Peldador.TransApplet70.ReductionFilter70;
 namespace Peldador.TransApplet70.ColorClassification70
 {
 	/// <summary>
@@ -44,6 +44,19 @@ namespace Peldador.TransApplet70.ColorClassification70
 				// so the code is 3*16 + 1*4 + 0 = 52.
 				return rr * 16 + gg * 4 + bb + 0;			
 		}// getColor
+		/// <summary>
+		/// The share of the pixels in each of the 64 colour codes of getColor, in tenths of a percent.
+		/// </summary>
+		internal int[] getColorSignature64_in_1_10th_percent(int[] r, int[] g, int[] b)
+		{
+			int[] bins = new int[64];
+			int n = Math.Min(r.Length, Math.Min(g.Length, b.Length));
+			if(n == 0) return bins;
+			long[] count = new long[64];
+			for(int i = 0; i < n; i++) count[getColor(r[i], g[i], b[i])]++;
+			for(int k = 0; k < 64; k++) bins[k] = (int)(count[k] * 1000 / n);
+			return bins;
+		}
 		/// <summary>
 		/// Adds up only the entries strictly greater than threshold, so entries equal to threshold
 		/// are left out. The total is kept in an int. An empty array, or one with no qualifying

@@ -10,6 +10,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	using Peldador.TransApplet70.ImageSignature70;
 	using Peldador.TransApplet70.ImageLibrary70;
 	using Peldador.TransApplet70.Results_1N;
+	using Peldador.TransApplet70.ColorClassification70;
    
    
    

@@ -11,6 +11,7 @@ using System.Text;
 
 using Peldador.TransApplet70.ImageSignature70;
 using Peldador.TransApplet70.Helper70;
+using Peldador.TransApplet70.ColorClassification70;
 
 namespace Peldador.TransApplet70.ImageSignatureFilter70
 {	

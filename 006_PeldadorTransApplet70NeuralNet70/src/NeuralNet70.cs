@@ -9,6 +9,7 @@ using Peldador.TransApplet70.ReductionFilter70;
 using Peldador.TransApplet70.ImageSignatureFilter70;
 using Peldador.TransApplet70.BioFilter70;
 using Peldador.TransApplet70.NeuralFilter70;
+using Peldador.TransApplet70.ColorClassification70;
 
 namespace Peldador.TransApplet70.NeuralNet70 {
     /// <summary>

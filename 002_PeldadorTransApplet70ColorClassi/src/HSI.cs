@@ -1,0 +1,9 @@
+using System;
+
+namespace Peldador.TransApplet70.ColorClassification70
+{
+	internal class HSI
+	{
+		public HSI() { throw new NotImplementedException(); }
+	}
+}

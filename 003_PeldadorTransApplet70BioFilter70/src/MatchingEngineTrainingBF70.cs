@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace Peldador.TransApplet70.MatchingEngineTrainingBF70
+{
+	public class MatchingEngineTrainingBF70 : MatchingEngineTraining70.MatchingEngineTraining70
+	{
+		public MatchingEngineTrainingBF70(RichTextBox display1) : base(display1) { throw new NotImplementedException(); }
+	}
+}
