@@ -1,10 +1,21 @@
 using System;
+using System.Collections.Generic;
 
 namespace Peldador.TransApplet70.ImageLibrary70
 {
+	/// <summary>
+	/// The entries added to a library one signature at a time.
+	/// </summary>
 	public class abmBioLayerBioTemplateArray2
 	{
-		public int getNumberOfElement() { throw new NotImplementedException(); }
-		public abmBioLayerBioTemplate getSignature(int i) { throw new NotImplementedException(); }
+		abmBioLayerBioTemplate[] items;
+
+		internal abmBioLayerBioTemplateArray2(List<abmBioLayerBioTemplate> list)
+		{
+			items = list.ToArray();
+		}
+
+		public int getNumberOfElement() { return items.Length; }
+		public abmBioLayerBioTemplate getSignature(int i) { return items[i]; }
 	}
 }

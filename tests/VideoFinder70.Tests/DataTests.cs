@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using Xunit;
+using Peldador.TransApplet70.ImageLibrary70;
+using Peldador.TransApplet70.ImageSignature70;
+using Peldador.TransApplet70.Results_1N;
+
+namespace VideoFinder70.Tests
+{
+	public class DataTests
+	{
+		static string dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data") + Path.DirectorySeparatorChar;
+
+		static string tempDir()
+		{
+			string d = Path.Combine(Path.GetTempPath(), "vf70data_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(d);
+			return d + Path.DirectorySeparatorChar;
+		}
+
+		static ImageSignature signature(string dir, string name, string id, int seed)
+		{
+			ImageSignature s = new ImageSignature();
+			int[] a = new int[350];
+			for (int i = 0; i < a.Length; i++) a[i] = (seed * 31 + i * 7) % 256;
+			s.setSignature(a);
+			s.setImagePath(dir); s.setImageName(name); s.setID(id);
+			s.setImageX("" + seed); s.setImageY("2"); s.setImageW("30"); s.setImageH("40");
+			s.setStatus(1);
+			return s;
+		}
+
+		[Fact]
+		public void LibrarySavedByBackupLoadsBackEveryRecord()
+		{
+			string d = tempDir();
+			ImageSignature[] sigs = {
+				signature("/videos/a/", "a.avi", "a_000001_00", 1),
+				signature("/videos/a/", "a.avi", "a_000002_50", 2),
+				signature("C:\\clips\\", "b.mpg", "b_000000_00", 3) };
+
+			// As the program builds a key library: the empty seed file, then added signatures.
+			ImageLibrary keyLib = new ImageLibrary(null);
+			Assert.True(keyLib.load(dataDir + "key0.txt"));
+			keyLib.clear();
+			Assert.True(keyLib.addSignature(sigs[0]));
+			Assert.True(keyLib.addSignature(sigs[1]));
+			Assert.True(keyLib.backup(d + "key.txt"));
+
+			// Loaded as the search library, one more added, and all of it saved again.
+			ImageLibrary lib = new ImageLibrary(null);
+			Assert.True(lib.load(d + "key.txt"));
+			Assert.True(lib.addSignature(sigs[2]));
+			Assert.Equal(2, lib.getPrimaryLibraryLimit());
+			Assert.Equal(1, lib.getSecondaryLibraryLimit());
+			Assert.True(lib.backup(d + "lib.txt"));
+			Assert.StartsWith("3\r\n357\r\n", File.ReadAllText(d + "lib.txt"));
+
+			ImageLibrary back = new ImageLibrary(null);
+			Assert.True(back.load(d + "lib.txt"));
+			SignatureList list = back.getList();
+			Assert.Equal(3, list.getN());
+			list.Reset();
+			int k = 0;
+			while (!list.EndOfList())
+			{
+				abmBioLayerBioTemplate t = list.CurrentItem();
+				Assert.Equal(sigs[k].getImagePath(), t.getDir());
+				Assert.Equal(sigs[k].getImageName(), t.getFileName());
+				Assert.Equal(sigs[k].getID(), t.getID());
+				Assert.Equal(new[] { sigs[k].getImageX(), "2", "30", "40" },
+					new[] { t.getImageX(), t.getImageY(), t.getImageW(), t.getImageH() });
+				Assert.Equal(sigs[k].getSignatureAttributes(), t.getData());
+				list.Advance();
+				k++;
+			}
+			Assert.Equal(3, k);
+			Assert.Null(list.CurrentItem());
+		}
+
+		[Fact]
+		public void ShippedKey0LoadsAsEmpty()
+		{
+			ImageLibrary lib = new ImageLibrary(null);
+			Assert.True(lib.load(dataDir + "key0.txt"));
+			Assert.Equal(0, lib.getPrimaryLibraryLimit());
+			Assert.True(lib.getList().EndOfList());
+		}
+
+		[Fact]
+		public void LoadReadsRecordsToTheEndAndRefusesMissingOrBadFiles()
+		{
+			string d = tempDir();
+			ImageLibrary lib = new ImageLibrary(null);
+			ImageSignature s = signature("/v/", "c.avi", "c_000001_00", 4);
+			// Line 1 counts more images than the records that follow.
+			File.WriteAllText(d + "one.txt", "5\r\n357\r\n" + s.toString() + "\r\n");
+			Assert.True(lib.load(d + "one.txt"));
+			Assert.Equal(1, lib.getList().getN());
+
+			File.WriteAllText(d + "bad.txt", "1\r\n357\r\n/v/\tc.avi\tc\t0\t0\t0\t0\t12\tx13\r\n");
+			Assert.False(lib.load(d + "bad.txt"));
+			Assert.False(lib.load(d + "missing.txt"));
+			Assert.False(lib.loadLibraryList(new[] { d + "one.txt", d + "missing.txt" }));
+			Assert.Equal(1, lib.getPrimaryLibraryLimit());
+
+			// A load replaces what was loaded and added before.
+			Assert.True(lib.addSignature(s));
+			Assert.True(lib.loadLibraryList(new[] { d + "one.txt", d + "one.txt" }));
+			Assert.Equal(2, lib.getPrimaryLibraryLimit());
+			Assert.Equal(0, lib.getSecondaryLibraryLimit());
+		}
+
+		[Fact]
+		public void LibraryRefusesASignatureThatWasNotComputed()
+		{
+			ImageLibrary lib = new ImageLibrary(null);
+			ImageSignature s = signature("/v/", "c.avi", "c", 1);
+			s.setStatus(-1);
+			Assert.False(lib.addSignature(s));
+			Assert.False(lib.addSignature(new ImageSignature()));
+			Assert.Equal(0, lib.getSecondaryLibraryLimit());
+		}
+
+		static Results_1N results(params string[] scores)
+		{
+			Results_1N r = new Results_1N();
+			foreach (string s in scores)
+			{
+				r.addImageID("id" + s); r.addImageName("n" + s); r.addImagePath("/p/"); r.addScore(s);
+				r.addX("0"); r.addY("0"); r.addW("0"); r.addH("0"); r.addS("key" + s);
+			}
+			return r;
+		}
+
+		[Fact]
+		public void SortOrdersScoresAsNumbersBestFirst()
+		{
+			Results_1N r = results("9", "100", "95").sort();
+			Assert.Equal(new[] { "100", "95", "9" }, r.getScore());
+			Assert.Equal(new[] { "id100", "id95", "id9" }, r.getImageID());
+			Assert.Equal("key95", r.getS(1));
+			Assert.StartsWith("ID\tName\tPath\tScore\tX\tY\tW\tH\r\nid100\tn100\t/p/\t100\t0\t0\t0\t0\r\n",
+				r.toStringTextFile());
+		}
+
+		[Fact]
+		public void EmptyResultsHaveNoMatchAndNullColumns()
+		{
+			Results_1N r = results("7");
+			Assert.True(r.getStatus());
+			r.clear();
+			Assert.False(r.getStatus());
+			Assert.Null(r.getImageName());
+			Assert.Equal(0, r.sort().getN());
+		}
+	}
+}
