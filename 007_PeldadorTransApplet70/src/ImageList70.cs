@@ -2,13 +2,55 @@ using System;
 
 namespace Peldador.TransApplet70.ImageList70
 {
+	/// <summary>
+	/// A cursor over a list of strings that wraps round at both ends: next after the last entry
+	/// gives the first, previous before the first gives the last.
+	/// </summary>
 	public class ImageList70
 	{
-		public ImageList70() { throw new NotImplementedException(); }
-		public void setList(string[] list) { throw new NotImplementedException(); }
-		public bool getStatus() { throw new NotImplementedException(); }
-		public string getFirst() { throw new NotImplementedException(); }
-		public string getNext() { throw new NotImplementedException(); }
-		public string getPrevious() { throw new NotImplementedException(); }
+		string[] list = null;
+		int cursor = 0;
+
+		public ImageList70()
+		{
+		}
+
+		/// <summary>
+		/// Takes the list and puts the cursor on its first entry.
+		/// </summary>
+		public void setList(string[] a)
+		{
+			list = a;
+			cursor = 0;
+		}
+
+		/// <summary>
+		/// True once a list with at least one entry is set.
+		/// </summary>
+		public bool getStatus()
+		{
+			return list != null && list.Length > 0;
+		}
+
+		public string getFirst()
+		{
+			if (!getStatus()) return null;
+			cursor = 0;
+			return list[cursor];
+		}
+
+		public string getNext()
+		{
+			if (!getStatus()) return null;
+			cursor = (cursor + 1) % list.Length;
+			return list[cursor];
+		}
+
+		public string getPrevious()
+		{
+			if (!getStatus()) return null;
+			cursor = (cursor + list.Length - 1) % list.Length;
+			return list[cursor];
+		}
 	}
 }

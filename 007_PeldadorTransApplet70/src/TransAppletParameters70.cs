@@ -2,9 +2,40 @@ using System;
 
 namespace Peldador.TransApplet70.TransAppletParameters70
 {
+	/// <summary>
+	/// One batch parameter set: the signature filter index, the match threshold and whether the
+	/// match score is relative (1) or absolute (0).
+	/// </summary>
 	public class TransAppletParameters70
 	{
-		public TransAppletParameters70() { throw new NotImplementedException(); }
-		public string toString() { throw new NotImplementedException(); }
+		int signatureFilter = 0;
+		int threshold = 0;
+		int useRelativeScore = 0;
+
+		public TransAppletParameters70()
+		{
+		}
+
+		/// <summary>
+		/// Sets the parameter of that name from an integer string; false for another name or value.
+		/// </summary>
+		internal bool setParameter(string name, string value)
+		{
+			int x;
+			if (!int.TryParse(value, out x)) return false;
+			switch (name)
+			{
+				case "signatureFilter": signatureFilter = x; return true;
+				case "threshold": threshold = x; return true;
+				case "useRelativeScore": useRelativeScore = x; return true;
+			}
+			return false;
+		}
+
+		public string toString()
+		{
+			return "signatureFilter=" + signatureFilter + "\nthreshold=" + threshold
+				+ "\nuseRelativeScore=" + useRelativeScore + "\n";
+		}
 	}
 }

@@ -4,6 +4,10 @@ using Xunit;
 using Peldador.TransApplet70.ImageLibrary70;
 using Peldador.TransApplet70.ImageSignature70;
 using Peldador.TransApplet70.Results_1N;
+using Peldador.TransApplet70.ImageList70;
+using Peldador.TransApplet70.Batch70;
+using Peldador.TransApplet70.Helper70;
+using Peldador.VideoFinder70;
 
 namespace VideoFinder70.Tests
 {
@@ -153,6 +157,52 @@ namespace VideoFinder70.Tests
 			Assert.False(r.getStatus());
 			Assert.Null(r.getImageName());
 			Assert.Equal(0, r.sort().getN());
+		}
+	
+		[Fact]
+		public void ImageListWrapsRoundAtBothEnds()
+		{
+			ImageList70 l = new ImageList70();
+			Assert.False(l.getStatus());
+			l.setList(new[] { "a", "b", "c" });
+			Assert.True(l.getStatus());
+			Assert.Equal(new[] { "a", "b", "c", "a" }, new[] { l.getFirst(), l.getNext(), l.getNext(), l.getNext() });
+			Assert.Equal(new[] { "a", "c", "b" }, new[] { l.getFirst(), l.getPrevious(), l.getPrevious() });
+			l.setList(new string[0]);
+			Assert.False(l.getStatus());
+			l.setList(null);
+			Assert.False(l.getStatus());
+		}
+
+		[Fact]
+		public void FrameHitsOfTwoVideosBecomeTwoEntries()
+		{
+			string[,] hits = { { "/v/", "a.avi", "a_000001_00", "40" }, { "/v/", "b.avi", "b_000003_00", "90" },
+				{ "/v/", "a.avi", "a_000002_00", "70" }, { "/w/", "a.avi", "a_000001_00", "5" } };
+			VideoMatchingResults_1N v = new VideoMatchingResults_1N(hits.GetLength(0), new Helper70(null));
+			TheElement e = new TheElement();
+			for (int i = 0; i < hits.GetLength(0); i++)
+			{
+				e.thePath = hits[i, 0]; e.theName = hits[i, 1]; e.theID = hits[i, 2]; e.theScore = hits[i, 3];
+				Assert.True(v.insertElement(e));
+			}
+			Assert.Equal(3, v.getN());
+			Assert.Equal(new[] { "a.avi", "110", "a_000001_00" },
+				new[] { v.getElement(0).theName, v.getElement(0).theScore, v.getElement(0).theID });
+			Assert.Equal(new[] { "b.avi", "90" }, new[] { v.getElement(1).theName, v.getElement(1).theScore });
+			Assert.Equal(new[] { "/w/", "5" }, new[] { v.getElement(2).thePath, v.getElement(2).theScore });
+		}
+
+		[Fact]
+		public void BatchOpensAndLoadsSetZeroAndRefusesAMissingSet()
+		{
+			Batch70 b = new Batch70(null);
+			Assert.False(b.load());
+			Assert.True(b.open(0));
+			Assert.True(b.load());
+			Assert.Equal("signatureFilter=0\nthreshold=60\nuseRelativeScore=1\n", b.getParameter().toString());
+			Assert.False(b.open(1000));
+			Assert.False(b.open(-1));
 		}
 	}
 }
