@@ -1,9 +1,12 @@
-using System;
-
 namespace Peldador.TransApplet70.ColorClassification70
 {
+	/// <summary>
+	/// Held by ImageColorAttributesComputing; it computes nothing that the template reads.
+	/// </summary>
 	internal class ImageColorAttributesComputingLow
 	{
-		public ImageColorAttributesComputingLow() { throw new NotImplementedException(); }
+		public ImageColorAttributesComputingLow()
+		{
+		}
 	}
 }

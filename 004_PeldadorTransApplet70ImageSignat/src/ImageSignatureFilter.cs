@@ -40,10 +40,8 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
             rd70 = rd70_1;
 
 			
-			// The layer is built before msg is set, and its constructor reads owner.msg, so the
-			// layer's file writer gets a null message window.
-			imgSigLayer = new ImageSignatureFilterLayer(this);	
 			msg = new MessageWindow(display);
+			imgSigLayer = new ImageSignatureFilterLayer(this);	
 		}//end constructor
 
         public void setIsWindowsVersion(bool isW)
