@@ -48,31 +48,19 @@ namespace Peldador.TransApplet70.ColorClassification70
 		}
 
 		/// <summary>
-		/// The channels of every pixel, row by row; a bitmap not in 24-bit format is read from a
-		/// 24-bit copy.
+		/// The channels of every pixel, row by row, read as 24-bit RGB.
 		/// </summary>
 		private bool getPixels(Bitmap b, out int[] r, out int[] g, out int[] bl)
 		{
 			r = null; g = null; bl = null;
-			Bitmap c = null;
 			try
 			{
 				int w = b.Width, h = b.Height;
-				c = b;
-				if (b.PixelFormat != PixelFormat.Format24bppRgb)
-				{
-					c = new Bitmap(w, h, PixelFormat.Format24bppRgb);
-					using (Graphics gr = Graphics.FromImage(c))
-					{
-						gr.DrawImage(b, new Rectangle(0, 0, w, h));
-					}
-				}
-				BitmapData bd = c.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+				BitmapData bd = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
 				int stride = bd.Stride;
 				byte[] data = new byte[stride * h];
 				Marshal.Copy(bd.Scan0, data, 0, data.Length);
-				c.UnlockBits(bd);
-				if (c != b) c.Dispose();
+				b.UnlockBits(bd);
 
 				r = new int[w * h]; g = new int[w * h]; bl = new int[w * h];
 				for (int y = 0; y < h; y++)
