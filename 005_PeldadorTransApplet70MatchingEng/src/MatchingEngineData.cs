@@ -1,9 +1,45 @@
 using System;
+using System.Windows.Forms;
+using Peldador.TransApplet70.ColorClassification70;
 
 namespace Peldador.TransApplet70.MatchingEngine70
 {
+	/// <summary>
+	/// State shared by the matching layer: the owner engine, its message window, the training that
+	/// supplies radii and gap array, and the matching settings.
+	/// </summary>
 	public class MatchingEngineData
 	{
-		public MatchingEngineData(MatchingEngine a1) { throw new NotImplementedException(); }
+		internal MatchingEngine a;
+		internal RichTextBox display;
+		internal MessageWindow msg;
+		
+		/// <summary>
+		/// Held by reference: training that happens after it is linked is what the next match uses.
+		/// </summary>
+		internal MatchingEngineTraining70.MatchingEngineTraining70 training;
+		
+		/// <summary>
+		/// A score at or above the threshold is a match. The value is on the 0..100 scale of the
+		/// relative score.
+		/// </summary>
+		internal int threshold = 60;
+		
+		/// <summary>
+		/// 1 scales scores to 0..100 (a signature against itself gives 100); 0 gives the raw sum.
+		/// </summary>
+		internal int useRelativeScore = 1;
+		internal int neuralOutputType = 0;
+		internal int sensitivity = 0;
+		internal int blurring = 0;
+		
+		public MatchingEngineData(MatchingEngine a1)
+		{
+			a = a1;
+			display = a.display;
+			msg = new MessageWindow(display);
+			// Untrained defaults, so a match works before any training is linked.
+			training = new MatchingEngineTraining70.MatchingEngineTraining70(display);
+		}
 	}
 }
