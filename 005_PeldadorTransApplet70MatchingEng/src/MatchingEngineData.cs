@@ -21,9 +21,10 @@ namespace Peldador.TransApplet70.MatchingEngine70
 		
 		/// <summary>
 		/// A score at or above the threshold is a match. The value is on the 0..100 scale of the
-		/// relative score.
+		/// relative score: with the untrained defaults, frames of one generated scene a few seconds
+		/// apart score 75..100, frames of unrelated colour scenes 35..74.
 		/// </summary>
-		internal int threshold = 60;
+		internal int threshold = 75;
 		
 		/// <summary>
 		/// 1 scales scores to 0..100 (a signature against itself gives 100); 0 gives the raw sum.

@@ -36,7 +36,7 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 		
 		private int bioFilter = 0;
 		private int bioFilterMode = BYPASS;
-		private int bioFilterFaultScale = 10;
+		private int bioFilterFaultScale = 35;
 		private bool trained = false;
 		
 		public MatchingEngineTraining70(RichTextBox display1)
@@ -139,7 +139,7 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 		
 		/// <summary>
 		/// In TRAINED mode, the number of positions that may lie outside their radius for a pair to
-		/// pass.
+		/// pass; a tenth of the 350 positions by default.
 		/// </summary>
 		public int getBioFilterFaultScale()
 		{
@@ -249,7 +249,7 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 			bound_type = new int[M];
 			for (int k = 0; k < M; k++)
 			{
-				bound[k] = abmBioLayerNeuralGapArray.getDefault(k, 128);
+				bound[k] = abmBioLayerNeuralGapArray.getDefault(k);
 				bound_percent[k] = 20;
 				bound_type[k] = ABSOLUTE;
 			}

@@ -26,7 +26,7 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 			{
 				yMax[k] = new int[NumberOfBands];
 				for (int b = 0; b < NumberOfBands; b++)
-					yMax[k][b] = getDefault(k, b * BandWidth + BandWidth / 2);
+					yMax[k][b] = getDefault(k);
 			}
 		}
 		
@@ -89,14 +89,17 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 		}
 		
 		/// <summary>
-		/// Untrained difference allowed at position k for values around a, after the signature
-		/// layout: the summary values 0..6, the colour template 7..118 and the grid cells 119 on.
+		/// Untrained difference allowed at position k, after the signature layout: the summary
+		/// values 0..6, the colour template 7..118 and the grid cells from 119. Measured on frames
+		/// of generated scenes: frames of one scene differ by at most about 5 in the summary, 2 in
+		/// the colour template and 22 in the grid at nine positions out of ten, frames of
+		/// different scenes by a median of 31, 6 and 48.
 		/// </summary>
-		internal static int getDefault(int k, int a)
+		internal static int getDefault(int k)
 		{
-			if (k <= 6) return 24;
-			if (k <= 118) return 24;
-			return 24;
+			if (k <= 6) return 16;
+			if (k <= 118) return 8;
+			return 64;
 		}
 	}
 }
