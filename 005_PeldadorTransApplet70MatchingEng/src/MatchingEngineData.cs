@@ -21,8 +21,9 @@ namespace Peldador.TransApplet70.MatchingEngine70
 		
 		/// <summary>
 		/// A score at or above the threshold is a match. The value is on the 0..100 scale of the
-		/// relative score: with the untrained defaults, frames of one generated scene a few seconds
-		/// apart score 75..100, frames of unrelated colour scenes 35..74.
+		/// relative score. With the untrained defaults, frames of one generated scene up to five
+		/// seconds apart scored 75..100 and frames of unrelated scenes mostly 25..74; only scenes of
+		/// alike grey patterns scored above.
 		/// </summary>
 		internal int threshold = 75;
 		
