@@ -77,8 +77,7 @@ namespace Peldador.TransApplet70.NeuralNet70 {
             abmSeg = new PolyApplet63_SegLocator(a.display);
             abmHelperSeg = new abmNeuralLayerAbmHelperSeg(abmSeg);
             abmAutoSeg = new abmNeuralLayerAutoSeg();
-            // Takes a.nnLayer as it stands at the moment this constructor runs.
-            abmInterface = new abmNeuralLayerInterface(a.nnLayer);
+            abmInterface = new abmNeuralLayerInterface((NeuralNetLayer)this);
             //update ABM two Seg Size , etc
             init_abmSeg();
 		 }

@@ -1,15 +1,14 @@
+// Stand-in for a grid helper of the neural-net engine (a separate product, not rebuilt here): it
+// holds the range of grid cells and the grid's shape.
 using System;
-using System.Windows.Forms;
 
 namespace Peldador
 {
+	/// <summary>
+	/// Cells bm_SymStart..bm_SymEnd of a row-major grid bm_SymxDim wide and bm_SymyDim high.
+	/// </summary>
 	public class peldador8429
 	{
-	}
-
-	public class peldador8429Seg
-	{
 		public int bm_SymStart, bm_SymEnd, bm_SymxDim, bm_SymyDim;
-		public peldador8429Seg(RichTextBox display1) { throw new NotImplementedException(); }
 	}
 }
