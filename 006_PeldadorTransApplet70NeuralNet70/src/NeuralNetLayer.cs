@@ -78,28 +78,24 @@ namespace Peldador.TransApplet70.NeuralNet70
 		internal Results_1N.Results_1N findMatch1N(String[] fileList) { return abmnls.findMatch1N(fileList); }
 
 		/// <summary>
-		/// Each image of the list against the whole list.
+		/// Each image of the list against the whole list. Without a segment each key is trained
+		/// whole (segment 0, 0, 0, 0), not on a segment left from earlier training.
 		/// </summary>
-		internal bool findMatchNN(String[] fileList, String c1File) { return findMatchNM(fileList, fileList, c1File); }
-		internal bool findMatchNM(String[] keyList, String[] libraryList, String c1File) { return writeMatches(keyList, libraryList, null, c1File); }
+		internal bool findMatchNN(String[] fileList, String c1File) { return findMatchNM(fileList, fileList, 0, 0, 0, 0, c1File); }
+		internal bool findMatchNM(String[] keyList, String[] libraryList, String c1File) { return findMatchNM(keyList, libraryList, 0, 0, 0, 0, c1File); }
 		internal bool findMatchNN(String[] fileList, int x, int y, int w, int h, String c1File) { return findMatchNM(fileList, fileList, x, y, w, h, c1File); }
-		internal bool findMatchNM(String[] keyList, String[] libraryList, int x, int y, int w, int h, String c1File)
-		{
-			return writeMatches(keyList, libraryList, new int[] { x, y, w, h }, c1File);
-		}
 
 		/// <summary>
-		/// Trains on each key (on the segment x, y, w, h when one is given), searches the library
-		/// and writes, for each key trained, its path on a line and then its results. A key that
-		/// does not train is left out.
+		/// Trains on the segment x, y, w, h of each key, searches the library and writes, for each
+		/// key trained, its path on a line and then its results. A key that does not train is left
+		/// out.
 		/// </summary>
-		private bool writeMatches(String[] keyList, String[] libraryList, int[] segment, String c1File)
+		internal bool findMatchNM(String[] keyList, String[] libraryList, int x, int y, int w, int h, String c1File)
 		{
 			StringBuilder sb = new StringBuilder();
 			for (int i = 0; i < keyList.Length; i++)
 			{
-				bool trained = segment == null ? train(keyList[i]) : train(keyList[i], segment[0], segment[1], segment[2], segment[3]);
-				if (trained == false)
+				if (train(keyList[i], x, y, w, h) == false)
 				{
 					continue;
 				}

@@ -91,9 +91,10 @@ namespace VideoFinder70.Tests
 		}
 
 		[Fact]
-		public void FindMatchNMWritesTheResultsOfEachKey()
+		public void FindMatchNMWritesTheResultsOfEachKeyTrainedWhole()
 		{
 			string c1 = dir + "c1.txt";
+			Assert.False(nn.train(a, 250, 20, 50, 50));
 			Assert.True(nn.findMatchNM(new string[] { a }, new string[] { a, b }, c1));
 			string text = File.ReadAllText(c1);
 			Assert.StartsWith(a, text);
@@ -124,7 +125,7 @@ namespace VideoFinder70.Tests
 			Assert.False(nn.retrain(a));
 			Assert.False(nn.train(dir + "missing.png"));
 			Assert.True(nn.train(a));
-			Assert.Equal(1, nn.findMatch1N(new string[] { dir + "missing.png", a }).getImageName().Length);
+			Assert.Single(nn.findMatch1N(new string[] { dir + "missing.png", a }).getImageName());
 		}
 	}
 }
