@@ -88,6 +88,9 @@ namespace VideoFinder70.Tests
 			Assert.Equal("as", r.getImageID(2));
 			Assert.Equal(dir, r.getImagePath(0));
 			Assert.True(score(r, 0) > score(r, 1) && score(r, 2) > score(r, 1), r.toStringTextFile());
+			// moved 50 and 30 pixels: 25 and 15 cells of the 100 x 100 grid of a 200 x 200 image
+			Assert.Equal(int.Parse(r.getX(0)) + 25, int.Parse(r.getX(2)));
+			Assert.Equal(int.Parse(r.getY(0)) + 15, int.Parse(r.getY(2)));
 		}
 
 		[Fact]
