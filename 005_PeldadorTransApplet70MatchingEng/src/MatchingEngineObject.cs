@@ -429,12 +429,12 @@ namespace Peldador.TransApplet70.MatchingEngine70
 		{
 			bool isClose = abmf.outputClose();
 			
-			abmf1.print("</html>");
 			abmf1.print("</body>");
+			abmf1.print("</html>");
 			bool isClose1 = abmf1.outputClose();
 			
-			abmf2.print("</html>");
 			abmf2.print("</body>");
+			abmf2.print("</html>");
 			bool isClose2 = abmf2.outputClose();
 			
 			// Succeeds only if all three files close. All three are closed first, so one failure

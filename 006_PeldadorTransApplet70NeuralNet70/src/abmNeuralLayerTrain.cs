@@ -374,7 +374,7 @@ if ( p.canPrint)
 	{
 		return true;
 	}
-	else if ((p.abmnlabmdata.x00>=0)&&(p.abmnlabmdata.x11>0)&&(p.abmnlabmdata.x00+p.abmnlabmdata.x11<=oriW)&&(p.abmnlabmdata.y00>=0)&&(p.abmnlabmdata.y11>0)&&(p.abmnlabmdata.y11<oriH))
+	else if ((p.abmnlabmdata.x00>=0)&&(p.abmnlabmdata.x11>0)&&(p.abmnlabmdata.x00+p.abmnlabmdata.x11<=oriW)&&(p.abmnlabmdata.y00>=0)&&(p.abmnlabmdata.y11>0)&&(p.abmnlabmdata.y00+p.abmnlabmdata.y11<=oriH))
 	{
 		b=true;
 	}
