@@ -24,9 +24,9 @@ namespace SdkExample
 		{
 			string dir = Path.GetFullPath(args.Length > 0 ? args[0] : "sdk-example");
 			Directory.CreateDirectory(dir);
-			string a = draw(dir, "sceneA.png", Color.White, Color.Red, 30, 30);
-			string a2 = draw(dir, "sceneA_shifted.png", Color.White, Color.Red, 38, 34);
-			string b = draw(dir, "sceneB.png", Color.Black, Color.Yellow, 10, 60);
+			string a = draw(dir, "sceneA.png", Color.White, Color.Red, 30, 30, 40, 40);
+			string a2 = draw(dir, "sceneA_shifted.png", Color.White, Color.Red, 38, 34, 40, 40);
+			string b = draw(dir, "sceneB.png", Color.Black, Color.Yellow, 10, 60, 80, 20);
 			string[] images = { a, a2, b };
 			string lib = Path.Combine(dir, "a1.txt");
 
@@ -73,14 +73,14 @@ namespace SdkExample
 			Console.WriteLine("Files written to " + dir);
 		}
 
-		static string draw(string dir, string name, Color ground, Color shape, int x, int y)
+		static string draw(string dir, string name, Color ground, Color shape, int x, int y, int w, int h)
 		{
 			string path = Path.Combine(dir, name);
 			using (Bitmap bmp = new Bitmap(100, 100))
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
 				g.Clear(ground);
-				using (Brush br = new SolidBrush(shape)) g.FillEllipse(br, x, y, 40, 40);
+				using (Brush br = new SolidBrush(shape)) g.FillEllipse(br, x, y, w, h);
 				bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
 			}
 			return path;
