@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Peldador.TransApplet70.ColorClassification70;
@@ -140,24 +138,14 @@ namespace Peldador.TransApplet70.SignatureGenerator70
 		/// </summary>
 		private int[] getAttributes(Bitmap work, int[] template)
 		{
-			int w = work.Width, h = work.Height;
-			BitmapData bd = work.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-			int stride = bd.Stride;
-			byte[] data = new byte[stride * h];
-			Marshal.Copy(bd.Scan0, data, 0, data.Length);
-			work.UnlockBits(bd);
-
-			int n = w * h;
+			int n = work.Width * work.Height;
+			int[,] pixel = rd70.getCells(work, work.Width, work.Height);
 			long sumR = 0, sumG = 0, sumB = 0, sumL = 0, sumLL = 0;
-			for (int y = 0; y < h; y++)
+			for (int i = 0; i < n; i++)
 			{
-				for (int x = 0; x < w; x++)
-				{
-					int k = y * stride + 3 * x;
-					int l = brightness(data[k + 2], data[k + 1], data[k]);
-					sumB += data[k]; sumG += data[k + 1]; sumR += data[k + 2];
-					sumL += l; sumLL += l * l;
-				}
+				int l = brightness(pixel[i, 0], pixel[i, 1], pixel[i, 2]);
+				sumR += pixel[i, 0]; sumG += pixel[i, 1]; sumB += pixel[i, 2];
+				sumL += l; sumLL += l * l;
 			}
 
 			int[] a = new int[signatureSize];
@@ -173,27 +161,13 @@ namespace Peldador.TransApplet70.SignatureGenerator70
 
 			// brightness and two colour values (red against green, blue against yellow) of each cell
 			int p = 7 + template.Length;
-			for (int cy = 0; cy < gridH; cy++)
+			int[,] cell = rd70.getCells(work, gridW, gridH);
+			for (int i = 0; i < gridW * gridH; i++)
 			{
-				int y0 = cy * h / gridH, y1 = Math.Max(y0 + 1, (cy + 1) * h / gridH);
-				for (int cx = 0; cx < gridW; cx++)
-				{
-					int x0 = cx * w / gridW, x1 = Math.Max(x0 + 1, (cx + 1) * w / gridW);
-					long r = 0, g = 0, bl = 0;
-					for (int y = y0; y < y1; y++)
-					{
-						for (int x = x0; x < x1; x++)
-						{
-							int k = y * stride + 3 * x;
-							bl += data[k]; g += data[k + 1]; r += data[k + 2];
-						}
-					}
-					int m = (y1 - y0) * (x1 - x0);
-					int mr = (int) (r / m), mg = (int) (g / m), mb = (int) (bl / m);
-					a[p++] = brightness(mr, mg, mb);
-					a[p++] = 128 + (mr - mg) / 2;
-					a[p++] = 128 + (2 * mb - mr - mg) / 4;
-				}
+				int mr = cell[i, 0], mg = cell[i, 1], mb = cell[i, 2];
+				a[p++] = brightness(mr, mg, mb);
+				a[p++] = 128 + (mr - mg) / 2;
+				a[p++] = 128 + (2 * mb - mr - mg) / 4;
 			}
 			return a;
 		}
