@@ -1,30 +1,330 @@
 using System;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Peldador.TransApplet70.Helper70;
 using Peldador.TransApplet80.VideoInput80;
 
 namespace Peldador.VideoFinder70
 {
+	/// <summary>
+	/// The main window. Each button or menu item runs one job of GUIRelated, MyImageLibrary or
+	/// MainMenuToAPI; the key signatures, source signatures and matching run on a worker thread
+	/// (ThreadKey, Thread_Signature, ThreadMatching) that writes to the controls directly and locks
+	/// the form.
+	/// </summary>
 	public partial class Form1 : Form
 	{
 		public GlobalConfig gc = new GlobalConfig();
-		public string dataDir;
+		/// <summary>
+		/// The data folder beside the program, ending with a separator; it holds key0.txt and
+		/// receives key.txt, the source library and b1.txt.
+		/// </summary>
+		public string dataDir = AppDomain.CurrentDomain.BaseDirectory + "data" + Path.DirectorySeparatorChar;
 		public MainMenuToAPI mainMenuToAPI;
 		public GUIRelated gui;
 		public MyImageLibrary myLib;
 		public VideoInput80 videoKey;
 		public VideoInput80 videoSource;
 		public VideoInput80 videoResults;
+		/// <summary>
+		/// Writes the matching report to richTextBox2.
+		/// </summary>
 		public Helper70 h70b;
 
 		public Form1()
 		{
-			throw new NotImplementedException();
+			// The worker jobs set text, pictures and the first result from their own thread.
+			Control.CheckForIllegalCrossThreadCalls = false;
+			InitializeComponent();
+			// GUIRelated copies mainMenuToAPI.script in its constructor, so the API comes first.
+			mainMenuToAPI = new MainMenuToAPI(this);
+			gui = new GUIRelated(this);
+			myLib = new MyImageLibrary(this);
+			videoKey = new VideoInput80();
+			videoSource = new VideoInput80("tmp1");
+			videoResults = new VideoInput80("tmp2");
+			h70b = new Helper70(richTextBox2);
 		}
 
-		public void appendText(string s) { throw new NotImplementedException(); }
-		public void appendText2(string s) { throw new NotImplementedException(); }
-		public void setText(string s) { throw new NotImplementedException(); }
-		public void setStatus2(string s) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Appends to the message pane.
+		/// </summary>
+		public void appendText(string s)
+		{
+			richTextBox1.AppendText(s);
+		}
+
+		/// <summary>
+		/// Appends to the report pane.
+		/// </summary>
+		public void appendText2(string s)
+		{
+			richTextBox2.AppendText(s);
+		}
+
+		/// <summary>
+		/// Replaces the text of the message pane.
+		/// </summary>
+		public void setText(string s)
+		{
+			richTextBox1.Text = s;
+		}
+
+		/// <summary>
+		/// Shows a progress value in the status line.
+		/// </summary>
+		public void setStatus2(string s)
+		{
+			toolStripStatusLabel1.Text = s;
+		}
+
+		/// <summary>
+		/// Runs a job's start method on a background thread, so closing the window ends it.
+		/// </summary>
+		private void startWorker(ParameterizedThreadStart job)
+		{
+			Thread t = new Thread(job);
+			t.IsBackground = true;
+			t.Start();
+		}
+
+		/// <summary>
+		/// The players only set flags; the timers follow them.
+		/// </summary>
+		private void copyTimers()
+		{
+			timer1.Enabled = gui.f_timer1_Enabled;
+			timer2.Enabled = gui.f_timer2_Enabled;
+			timer3.Enabled = gui.f_timer3_Enabled;
+		}
+
+		private void appendResult(string job, bool done)
+		{
+			appendText(job + (done ? " done.\n" : " fails!\n"));
+		}
+
+		#region Key
+		private void openKey_Click(object sender, EventArgs e)
+		{
+			gui.Button_Key();
+		}
+
+		private void playKey_Click(object sender, EventArgs e)
+		{
+			gui.Button_PlayKey();
+			copyTimers();
+		}
+
+		private void stopKey_Click(object sender, EventArgs e)
+		{
+			gui.Button_StopKey();
+			copyTimers();
+		}
+
+		private void timer1_Tick(object sender, EventArgs e)
+		{
+			gui.next_Key_Image();
+		}
+
+		private void keySignature_Click(object sender, EventArgs e)
+		{
+			startWorker(new ThreadKey(this).start);
+		}
+
+		private void keySignatureStep_Click(object sender, EventArgs e)
+		{
+			myLib.add_Key();
+		}
+
+		private void keySignatureVariation_Click(object sender, EventArgs e)
+		{
+			myLib.add_Key_variation();
+		}
+
+		private void loadKey_Click(object sender, EventArgs e)
+		{
+			myLib.loadKey();
+		}
+		#endregion
+
+		#region Source
+		private void sourceFolder_Click(object sender, EventArgs e)
+		{
+			gui.Button_SearachSource(gui.iMode);
+		}
+
+		private void firstSource_Click(object sender, EventArgs e)
+		{
+			gui.Button_First_source(true);
+		}
+
+		private void nextSource_Click(object sender, EventArgs e)
+		{
+			gui.Button_Next_source();
+		}
+
+		private void previousSource_Click(object sender, EventArgs e)
+		{
+			gui.Button_Previous_source();
+		}
+
+		private void playSource_Click(object sender, EventArgs e)
+		{
+			gui.Button_PlaySource();
+			copyTimers();
+		}
+
+		private void stopSource_Click(object sender, EventArgs e)
+		{
+			gui.Button_StopSource();
+			copyTimers();
+		}
+
+		private void timer2_Tick(object sender, EventArgs e)
+		{
+			gui.next_Source_Image();
+		}
+
+		private void sourceSignature_Click(object sender, EventArgs e)
+		{
+			startWorker(new Thread_Signature(this).start);
+		}
+
+		private void sourceSignatureVariation_Click(object sender, EventArgs e)
+		{
+			gui.Button_SourceSignature_variation();
+		}
+
+		private void sourceSignatureCurrent_Click(object sender, EventArgs e)
+		{
+			gui.Button_SourceSignature_current();
+		}
+		#endregion
+
+		#region Library
+		private void loadLib_Click(object sender, EventArgs e)
+		{
+			mainMenuToAPI.library_loadLib(dataDir + gc.sourceFileName);
+		}
+
+		private void loadLibList_Click(object sender, EventArgs e)
+		{
+			openFileDialog2.InitialDirectory = dataDir;
+			if (openFileDialog2.ShowDialog() != DialogResult.OK) return;
+			mainMenuToAPI.library_loadLibList(openFileDialog2.FileNames);
+		}
+
+		private void loadLibKey_Click(object sender, EventArgs e)
+		{
+			mainMenuToAPI.library_loadLibKey(dataDir + gc.keyFileName);
+		}
+
+		private void loadLibSource_Click(object sender, EventArgs e)
+		{
+			mainMenuToAPI.library_loadLibSource(dataDir + gc.sourceFileName);
+		}
+
+		private void libraryAdd_Click(object sender, EventArgs e)
+		{
+			mainMenuToAPI.library_add();
+		}
+
+		private void libraryBackup_Click(object sender, EventArgs e)
+		{
+			saveFileDialog1.Title = "Save search library";
+			saveFileDialog1.InitialDirectory = dataDir;
+			if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
+			appendResult("Save " + saveFileDialog1.FileName, mainMenuToAPI.library_backup(saveFileDialog1.FileName));
+		}
+
+		private void printLibSource_Click(object sender, EventArgs e)
+		{
+			mainMenuToAPI.library_printLibSource();
+		}
+
+		private void printLibKey_Click(object sender, EventArgs e)
+		{
+			mainMenuToAPI.library_printLibKey();
+		}
+		#endregion
+
+		#region Match and results
+		private void match_Click(object sender, EventArgs e)
+		{
+			startWorker(new ThreadMatching(this).start);
+		}
+
+		private void button13_Click(object sender, EventArgs e)
+		{
+			gui.Button_First_Results(true);
+		}
+
+		private void nextResult_Click(object sender, EventArgs e)
+		{
+			gui.Button_Next_Results(true);
+		}
+
+		private void previousResult_Click(object sender, EventArgs e)
+		{
+			gui.Button_Previous_Results(true);
+		}
+
+		private void playResult_Click(object sender, EventArgs e)
+		{
+			gui.Button_PlayResults();
+			copyTimers();
+		}
+
+		private void stopResult_Click(object sender, EventArgs e)
+		{
+			gui.Button_StopResults();
+			copyTimers();
+		}
+
+		private void timer3_Tick(object sender, EventArgs e)
+		{
+			gui.next_Result_Image();
+		}
+		#endregion
+
+		#region Batch
+		private void batch_Click(object sender, EventArgs e)
+		{
+			gui.keySource0();
+		}
+
+		private void batchOpen_Click(object sender, EventArgs e)
+		{
+			int i = (int)numericUpDown1.Value;
+			appendResult("Batch open " + i, mainMenuToAPI.batch_Open(i));
+		}
+
+		private void batchLoad_Click(object sender, EventArgs e)
+		{
+			appendResult("Batch load", mainMenuToAPI.batch_Load());
+		}
+		#endregion
+
+		#region Signature
+		private void imageSignature_Click(object sender, EventArgs e)
+		{
+			openFileDialog3.Title = "Image file";
+			if (openFileDialog3.ShowDialog() != DialogResult.OK) return;
+			if (mainMenuToAPI.signature_Key_Signature(openFileDialog3.FileName, 0, 0, 0, 0))
+				appendText(mainMenuToAPI.script.imageSignature.toString() + "\n");
+			else
+				appendText("Signature of " + openFileDialog3.FileName + " fails!\n");
+		}
+
+		private void copyFile_Click(object sender, EventArgs e)
+		{
+			openFileDialog3.Title = "Copy from";
+			if (openFileDialog3.ShowDialog() != DialogResult.OK) return;
+			saveFileDialog1.Title = "Copy to";
+			if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
+			mainMenuToAPI.signature_CopyFile(openFileDialog3.FileName, saveFileDialog1.FileName);
+		}
+		#endregion
 	}
 }
