@@ -146,6 +146,7 @@ namespace Peldador.VideoFinder70
 			this.openFileDialog1 = new OpenFileDialog();
 			this.openFileDialog1.Title = "Key video";
 			this.openFileDialog1.Filter = "Video files|*.avi;*.mpg;*.mpeg;*.mov;*.wmv|All files|*.*";
+			this.openFileDialog1.FileOk += new System.ComponentModel.CancelEventHandler(this.openFileDialog1_FileOk);
 			this.openFileDialog2 = new OpenFileDialog();
 			this.openFileDialog2.Title = "Library files";
 			this.openFileDialog2.Filter = "Library files|*.txt|All files|*.*";

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -108,6 +109,15 @@ namespace Peldador.VideoFinder70
 		private void openKey_Click(object sender, EventArgs e)
 		{
 			gui.Button_Key();
+		}
+
+		/// <summary>
+		/// The key dialog makes the chosen file's folder the current directory, as the Windows
+		/// dialog does, before Button_Key reads it as the key folder of the batch.
+		/// </summary>
+		private void openFileDialog1_FileOk(object sender, CancelEventArgs e)
+		{
+			Directory.SetCurrentDirectory(Path.GetDirectoryName(openFileDialog1.FileName));
 		}
 
 		private void playKey_Click(object sender, EventArgs e)
