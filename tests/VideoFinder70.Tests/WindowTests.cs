@@ -22,16 +22,16 @@ namespace VideoFinder70.Tests
 
 		public WindowFixture()
 		{
-			root = Path.Combine(Path.GetTempPath(), "vf70win" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			root = TestClips.folder();
 			sourceDir = Path.Combine(root, "source");
 			keyDir = Path.Combine(root, "key");
 			Directory.CreateDirectory(sourceDir);
 			Directory.CreateDirectory(keyDir);
 			string a = Path.Combine(sourceDir, "A.avi");
-			ffmpeg("-f lavfi -i testsrc=duration=12:size=320x240:rate=10 -c:v mpeg4 -q:v 3 " + a);
-			ffmpeg("-f lavfi -i mandelbrot=size=320x240:rate=10 -t 8 -c:v mpeg4 -q:v 3 " + Path.Combine(sourceDir, "B.avi"));
+			TestClips.make(a, "testsrc=size=320x240:rate=10", 12);
+			TestClips.make(Path.Combine(sourceDir, "B.avi"), "mandelbrot=size=320x240:rate=10", 8);
 			keyClip = Path.Combine(keyDir, "keyA.avi");
-			ffmpeg("-ss 2 -i " + a + " -t 5 -c:v mpeg4 -q:v 3 " + keyClip);
+			TestClips.make(keyClip, "movie=" + a + ",trim=start=2,setpts=PTS-STARTPTS", 5);
 
 			using (Form1 f = WindowTests.open())
 			{
@@ -42,13 +42,6 @@ namespace VideoFinder70.Tests
 				WindowTests.runWorker(f, f.buttonKeySignature);
 				messages += f.richTextBox1.Text;
 			}
-		}
-
-		static void ffmpeg(string args)
-		{
-			Process p = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y " + args) { UseShellExecute = false });
-			p.WaitForExit();
-			Assert.Equal(0, p.ExitCode);
 		}
 
 		public void Dispose()
