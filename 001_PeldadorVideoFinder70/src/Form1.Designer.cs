@@ -22,8 +22,8 @@ namespace Peldador.VideoFinder70
 
 		/// <summary>
 		/// Menus for every job, a button row for the usual run (key, source, signatures, library,
-		/// match, results, batch), the key, source and result pictures, the message pane
-		/// (richTextBox1) and the report pane (richTextBox2).
+		/// match, results, batch), the key, source and result pictures, the key path, the source
+		/// folder, the messages (richTextBox1) and the report (richTextBox2).
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -115,28 +115,35 @@ namespace Peldador.VideoFinder70
 			this.numericUpDown1.Minimum = 0;
 			this.numericUpDown1.Maximum = 99;
 
-			// pictures and paths
+			// The jobs write to these seven, also from a worker thread; they stay off the window
+			// and the views below show copies (see Form1).
+			this.pictureBox1 = new PictureBox();
+			this.pictureBox2 = new PictureBox();
+			this.pictureBox3 = new PictureBox();
+			this.textBox1 = new TextBox();
+			this.textBox2 = new TextBox();
+			this.richTextBox1 = new RichTextBox();
+			this.richTextBox2 = new RichTextBox();
+			this.textBox1.TextChanged += new EventHandler(this.written_TextChanged);
+			this.textBox2.TextChanged += new EventHandler(this.written_TextChanged);
+			this.richTextBox1.TextChanged += new EventHandler(this.written_TextChanged);
+			this.richTextBox2.TextChanged += new EventHandler(this.written_TextChanged);
+
+			// key, source and result pictures
 			this.label1 = newLabel("Key", 10, 96);
 			this.label2 = newLabel("Source", 345, 96);
 			this.label3 = newLabel("Result", 680, 96);
-			this.pictureBox1 = newPictureBox(10, 114);
-			this.pictureBox2 = newPictureBox(345, 114);
-			this.pictureBox3 = newPictureBox(680, 114);
+			this.pictureView1 = newPictureBox(10, 114);
+			this.pictureView2 = newPictureBox(345, 114);
+			this.pictureView3 = newPictureBox(680, 114);
 
-			this.textBox1 = new TextBox();
-			this.textBox1.Location = new Point(10, 370);
-			this.textBox1.Size = new Size(325, 20);
-			this.textBox2 = new TextBox();
-			this.textBox2.Location = new Point(345, 370);
-			this.textBox2.Size = new Size(325, 20);
+			// key path and source folder
+			this.textView1 = newTextView(new TextBox(), 10, 370, 325, 20);
+			this.textView2 = newTextView(new TextBox(), 345, 370, 325, 20);
 
 			// messages and report
-			this.richTextBox1 = new RichTextBox();
-			this.richTextBox1.Location = new Point(10, 398);
-			this.richTextBox1.Size = new Size(495, 300);
-			this.richTextBox2 = new RichTextBox();
-			this.richTextBox2.Location = new Point(515, 398);
-			this.richTextBox2.Size = new Size(495, 300);
+			this.richTextView1 = newTextView(new RichTextBox(), 10, 398, 495, 300);
+			this.richTextView2 = newTextView(new RichTextBox(), 515, 398, 495, 300);
 
 			this.statusStrip1 = new StatusStrip();
 			this.toolStripStatusLabel1 = new ToolStripStatusLabel("");
@@ -166,6 +173,10 @@ namespace Peldador.VideoFinder70
 			this.timer3 = new Timer(this.components);
 			this.timer3.Interval = 500;
 			this.timer3.Tick += new EventHandler(this.timer3_Tick);
+			this.viewTimer = new Timer(this.components);
+			this.viewTimer.Interval = 200;
+			this.viewTimer.Tick += new EventHandler(this.viewTimer_Tick);
+			this.viewTimer.Enabled = true;
 
 			// form
 			this.ClientSize = new Size(1020, 730);
@@ -176,8 +187,8 @@ namespace Peldador.VideoFinder70
 				this.buttonSourceSignature, this.buttonLoadLib, this.buttonMatch, this.button13,
 				this.buttonNextResult, this.buttonPreviousResult, this.buttonPlayResult, this.buttonStopResult,
 				this.buttonBatch, this.label4, this.numericUpDown1,
-				this.label1, this.label2, this.label3, this.pictureBox1, this.pictureBox2, this.pictureBox3,
-				this.textBox1, this.textBox2, this.richTextBox1, this.richTextBox2,
+				this.label1, this.label2, this.label3, this.pictureView1, this.pictureView2, this.pictureView3,
+				this.textView1, this.textView2, this.richTextView1, this.richTextView2,
 				this.statusStrip1, this.menuStrip1 });
 			this.MainMenuStrip = this.menuStrip1;
 			this.Text = "VideoFinder70";
@@ -200,6 +211,14 @@ namespace Peldador.VideoFinder70
 			l.Location = new Point(x, y);
 			l.AutoSize = true;
 			return l;
+		}
+
+		private TextBoxBase newTextView(TextBoxBase t, int x, int y, int w, int h)
+		{
+			t.Location = new Point(x, y);
+			t.Size = new Size(w, h);
+			t.ReadOnly = true;
+			return t;
 		}
 
 		private PictureBox newPictureBox(int x, int y)
@@ -252,6 +271,13 @@ namespace Peldador.VideoFinder70
 		public TextBox textBox2;
 		public RichTextBox richTextBox1;
 		public RichTextBox richTextBox2;
+		public PictureBox pictureView1;
+		public PictureBox pictureView2;
+		public PictureBox pictureView3;
+		public TextBoxBase textView1;
+		public TextBoxBase textView2;
+		public TextBoxBase richTextView1;
+		public TextBoxBase richTextView2;
 		public StatusStrip statusStrip1;
 		public ToolStripStatusLabel toolStripStatusLabel1;
 
@@ -263,5 +289,6 @@ namespace Peldador.VideoFinder70
 		public Timer timer1;
 		public Timer timer2;
 		public Timer timer3;
+		public Timer viewTimer;
 	}
 }

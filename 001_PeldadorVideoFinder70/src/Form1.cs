@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -13,6 +14,13 @@ namespace Peldador.VideoFinder70
 	/// MainMenuToAPI; the key signatures, source signatures and matching run on a worker thread
 	/// (ThreadKey, Thread_Signature, ThreadMatching) that writes to the controls directly and locks
 	/// the form.
+	/// Under Mono a control on the window must not be changed from a second thread: a text box
+	/// scrolls through the X server whenever its text grows, and an X call from a worker can hang
+	/// both threads; a picture disposed by the worker while the window draws it breaks the
+	/// drawing library. So the controls the jobs write (pictureBox1-3, textBox1-2, richTextBox1-2
+	/// and the status line) stay off the window. The window shows views: the window's thread
+	/// copies the text; the pictures are copied by the thread that holds the form, a worker job
+	/// while it runs, else the window's thread.
 	/// </summary>
 	public partial class Form1 : Form
 	{
@@ -21,7 +29,7 @@ namespace Peldador.VideoFinder70
 		/// The data folder beside the program, ending with a separator; it holds key0.txt and
 		/// receives key.txt, the source library and b1.txt.
 		/// </summary>
-		public string dataDir = AppDomain.CurrentDomain.BaseDirectory + "data" + Path.DirectorySeparatorChar;
+		public string dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data") + Path.DirectorySeparatorChar;
 		public MainMenuToAPI mainMenuToAPI;
 		public GUIRelated gui;
 		public MyImageLibrary myLib;
@@ -32,12 +40,23 @@ namespace Peldador.VideoFinder70
 		/// Writes the matching report to richTextBox2.
 		/// </summary>
 		public Helper70 h70b;
+		private TextBoxBase[] written;
+		private TextBoxBase[] views;
+		private volatile bool textChanged = false;
+		private string status2 = "";
+		private PictureBox[] pictures;
+		private PictureBox[] pictureViews;
+		private Image[] shownPictures = new Image[3];
 
 		public Form1()
 		{
-			// The worker jobs set text, pictures and the first result from their own thread.
+			// The worker jobs call the form and the picture views from their own thread.
 			Control.CheckForIllegalCrossThreadCalls = false;
 			InitializeComponent();
+			written = new TextBoxBase[] { richTextBox1, richTextBox2, textBox1, textBox2 };
+			views = new TextBoxBase[] { richTextView1, richTextView2, textView1, textView2 };
+			pictures = new PictureBox[] { pictureBox1, pictureBox2, pictureBox3 };
+			pictureViews = new PictureBox[] { pictureView1, pictureView2, pictureView3 };
 			// GUIRelated copies mainMenuToAPI.script in its constructor, so the API comes first.
 			mainMenuToAPI = new MainMenuToAPI(this);
 			gui = new GUIRelated(this);
@@ -46,6 +65,54 @@ namespace Peldador.VideoFinder70
 			videoSource = new VideoInput80("tmp1");
 			videoResults = new VideoInput80("tmp2");
 			h70b = new Helper70(richTextBox2);
+		}
+
+		/// <summary>
+		/// The jobs call Refresh to show their progress; on the window's thread the views take
+		/// the new text first.
+		/// </summary>
+		public override void Refresh()
+		{
+			if (!InvokeRequired) showText();
+			showPictures();
+			base.Refresh();
+		}
+
+		private void written_TextChanged(object sender, EventArgs e)
+		{
+			textChanged = true;
+		}
+
+		private void viewTimer_Tick(object sender, EventArgs e)
+		{
+			showText();
+			showPictures();
+		}
+
+		/// <summary>
+		/// Copies changed text into the views, scrolled to its end.
+		/// </summary>
+		private void showText()
+		{
+			if (!textChanged) return;
+			textChanged = false;
+			try
+			{
+				for (int i = 0; i < written.Length; i++)
+				{
+					string s = written[i].Text;
+					if (s == views[i].Text) continue;
+					views[i].Text = s;
+					views[i].SelectionStart = s.Length;
+					views[i].ScrollToCaret();
+				}
+				toolStripStatusLabel1.Text = status2;
+			}
+			catch (Exception)
+			{
+				// Read while a worker was writing: the next tick reads again.
+				textChanged = true;
+			}
 		}
 
 		/// <summary>
@@ -77,7 +144,34 @@ namespace Peldador.VideoFinder70
 		/// </summary>
 		public void setStatus2(string s)
 		{
-			toolStripStatusLabel1.Text = s;
+			status2 = s;
+			textChanged = true;
+		}
+
+		/// <summary>
+		/// Gives the views a copy of each picture that changed, when this thread holds the form.
+		/// </summary>
+		private void showPictures()
+		{
+			if (!Monitor.TryEnter(this)) return;
+			try
+			{
+				for (int i = 0; i < pictures.Length; i++)
+				{
+					Image image = pictures[i].Image;
+					if (image == shownPictures[i]) continue;
+					shownPictures[i] = image;
+					pictureViews[i].Image = (image == null) ? null : new Bitmap(image);
+				}
+			}
+			catch (ArgumentException)
+			{
+				// A picture disposed and not yet replaced is skipped.
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 		}
 
 		/// <summary>

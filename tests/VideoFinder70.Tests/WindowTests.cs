@@ -389,6 +389,22 @@ namespace VideoFinder70.Tests
 		// ---- the rules the jobs rest on ----
 
 		[Fact]
+		public void ViewsShowCopiesOfWhatTheJobsWrite()
+		{
+			using (Form1 f = open())
+			{
+				openKey(f, fx.keyClip);
+				runWorker(f, f.buttonKeySignature);
+				pumpUntil(() => f.richTextView1.Text == f.richTextBox1.Text && f.textView1.Text == fx.keyClip, 5);
+				Assert.Contains("Save signatures to", f.richTextView1.Text);
+				Assert.Equal("4", f.toolStripStatusLabel1.Text);
+				// The last key frame, copied: the worker disposes its own pictures.
+				Assert.NotSame(f.pictureBox1.Image, f.pictureView1.Image);
+				Assert.Equal(f.pictureBox1.Image.Size, f.pictureView1.Image.Size);
+			}
+		}
+
+		[Fact]
 		public void JobsWithoutTheirInputReportAndLeaveTheWindowUsable()
 		{
 			using (Form1 f = open())
