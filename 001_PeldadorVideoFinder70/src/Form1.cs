@@ -68,8 +68,8 @@ namespace Peldador.VideoFinder70
 		}
 
 		/// <summary>
-		/// The jobs call Refresh to show their progress; on the window's thread the views take
-		/// the new text first.
+		/// The jobs call Refresh to show their progress: the views take the new pictures, and on
+		/// the window's thread the new text, first.
 		/// </summary>
 		public override void Refresh()
 		{
@@ -200,8 +200,13 @@ namespace Peldador.VideoFinder70
 		}
 
 		#region Key
+		/// <summary>
+		/// The dialogs open in the current directory, which the key dialog moves to the key's
+		/// folder (Mono's dialogs otherwise start on a desktop folder that may not exist).
+		/// </summary>
 		private void openKey_Click(object sender, EventArgs e)
 		{
+			openFileDialog1.InitialDirectory = Directory.GetCurrentDirectory();
 			gui.Button_Key();
 		}
 
@@ -255,6 +260,7 @@ namespace Peldador.VideoFinder70
 		#region Source
 		private void sourceFolder_Click(object sender, EventArgs e)
 		{
+			if (folderBrowserDialog1.SelectedPath == "") folderBrowserDialog1.SelectedPath = Directory.GetCurrentDirectory();
 			gui.Button_SearachSource(gui.iMode);
 		}
 
@@ -414,6 +420,7 @@ namespace Peldador.VideoFinder70
 		private void imageSignature_Click(object sender, EventArgs e)
 		{
 			openFileDialog3.Title = "Image file";
+			openFileDialog3.InitialDirectory = Directory.GetCurrentDirectory();
 			if (openFileDialog3.ShowDialog() != DialogResult.OK) return;
 			if (mainMenuToAPI.signature_Key_Signature(openFileDialog3.FileName, 0, 0, 0, 0))
 				appendText(mainMenuToAPI.script.imageSignature.toString() + "\n");
@@ -424,8 +431,10 @@ namespace Peldador.VideoFinder70
 		private void copyFile_Click(object sender, EventArgs e)
 		{
 			openFileDialog3.Title = "Copy from";
+			openFileDialog3.InitialDirectory = Directory.GetCurrentDirectory();
 			if (openFileDialog3.ShowDialog() != DialogResult.OK) return;
 			saveFileDialog1.Title = "Copy to";
+			saveFileDialog1.InitialDirectory = Path.GetDirectoryName(openFileDialog3.FileName);
 			if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
 			mainMenuToAPI.signature_CopyFile(openFileDialog3.FileName, saveFileDialog1.FileName);
 		}
