@@ -1,7 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Peldador.TransApplet70.ColorClassification70
@@ -24,13 +21,11 @@ namespace Peldador.TransApplet70.ColorClassification70
 		}
 
 		/// <summary>
-		/// The 112 attributes of every pixel of the bitmap; null when the bitmap cannot be read.
+		/// The 112 attributes of an image given the channels of its pixels.
 		/// </summary>
-		public int[] getTemplate(Bitmap b)
+		public int[] getTemplate(int[] r, int[] g, int[] b)
 		{
-			int[] r, g, bl;
-			if (!getPixels(b, out r, out g, out bl)) return null;
-			attributes.setData(r, g, bl);
+			attributes.setData(r, g, b);
 			return attributes.getTemplate();
 		}
 
@@ -45,41 +40,6 @@ namespace Peldador.TransApplet70.ColorClassification70
 		public void appendText(string s)
 		{
 			msg.appendText(s);
-		}
-
-		/// <summary>
-		/// The channels of every pixel, row by row, read as 24-bit RGB.
-		/// </summary>
-		private bool getPixels(Bitmap b, out int[] r, out int[] g, out int[] bl)
-		{
-			r = null; g = null; bl = null;
-			try
-			{
-				int w = b.Width, h = b.Height;
-				BitmapData bd = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-				int stride = bd.Stride;
-				byte[] data = new byte[stride * h];
-				Marshal.Copy(bd.Scan0, data, 0, data.Length);
-				b.UnlockBits(bd);
-
-				r = new int[w * h]; g = new int[w * h]; bl = new int[w * h];
-				for (int y = 0; y < h; y++)
-				{
-					for (int x = 0; x < w; x++)
-					{
-						int k = y * stride + 3 * x;
-						bl[y * w + x] = data[k];
-						g[y * w + x] = data[k + 1];
-						r[y * w + x] = data[k + 2];
-					}
-				}
-				return true;
-			}
-			catch (Exception e)
-			{
-				appendText("Color classification: cannot read the image: " + e.Message + "\n");
-				return false;
-			}
 		}
 	}
 }

@@ -99,15 +99,21 @@ namespace Peldador.TransApplet70.SignatureGenerator70
 					return sig;
 				}
 
-				int[] template = colorClassification.getTemplate(work);
-				if (template == null || !rd70.reduce(work, imgpk))
+				int n = work.Width * work.Height;
+				int[,] pixel = rd70.getCells(work, work.Width, work.Height);
+				if (pixel == null || !rd70.reduce(work, imgpk))
 				{
 					msg.appendText("Signature: the image cannot be read!\n");
 					sig.setStatus(-1);
 					return sig;
 				}
+				int[] r = new int[n], g = new int[n], bl = new int[n];
+				for (int i = 0; i < n; i++)
+				{
+					r[i] = pixel[i, 0]; g[i] = pixel[i, 1]; bl[i] = pixel[i, 2];
+				}
 
-				sig.setSignature(getAttributes(work, template));
+				sig.setSignature(getAttributes(work, r, g, bl, colorClassification.getTemplate(r, g, bl)));
 				sig.setStatus(1);
 			}
 			catch (Exception e)
@@ -133,18 +139,17 @@ namespace Peldador.TransApplet70.SignatureGenerator70
 		}
 
 		/// <summary>
-		/// The 350 attributes of a 24-bit image whose colour template is given and whose grid is in
-		/// the packet.
+		/// The 350 attributes of a 24-bit image, given its pixels' channels and its colour template,
+		/// whose grid is in the packet.
 		/// </summary>
-		private int[] getAttributes(Bitmap work, int[] template)
+		private int[] getAttributes(Bitmap work, int[] r, int[] g, int[] bl, int[] template)
 		{
-			int n = work.Width * work.Height;
-			int[,] pixel = rd70.getCells(work, work.Width, work.Height);
+			int n = r.Length;
 			long sumR = 0, sumG = 0, sumB = 0, sumL = 0, sumLL = 0;
 			for (int i = 0; i < n; i++)
 			{
-				int l = brightness(pixel[i, 0], pixel[i, 1], pixel[i, 2]);
-				sumR += pixel[i, 0]; sumG += pixel[i, 1]; sumB += pixel[i, 2];
+				int l = brightness(r[i], g[i], bl[i]);
+				sumR += r[i]; sumG += g[i]; sumB += bl[i];
 				sumL += l; sumLL += l * l;
 			}
 

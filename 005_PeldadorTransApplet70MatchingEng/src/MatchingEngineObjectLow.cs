@@ -196,23 +196,10 @@ namespace Peldador.TransApplet70.MatchingEngine70
 			string text = key + "\r\n" + out63.toStringTextFile();
 			sb.Append(text + "\r\n");
 			abmf.print(text);
-			abmf1.print(getBody(out63.toStringHtmlFile1(key)));
-			abmf2.print(getBody(out63.toStringHtmlFile2(key)));
+			abmf1.print(out63.toStringHtmlFile1(key));
+			abmf2.print(out63.toStringHtmlFile2(key));
 			if (canPrint) appendText(key + ": " + out63.getN() + " matches\n");
 			return true;
-		}
-		
-		/// <summary>
-		/// The part of a page between its body tags, since the output files are opened with their
-		/// own html and body tags; a text without a body tag is returned whole.
-		/// </summary>
-		private string getBody(string page)
-		{
-			int start = page.IndexOf("<body>");
-			int end = page.LastIndexOf("</body>");
-			if (start < 0 || end < start) return page;
-			start += "<body>".Length;
-			return page.Substring(start, end - start).Trim('\r', '\n');
 		}
 	}
 }

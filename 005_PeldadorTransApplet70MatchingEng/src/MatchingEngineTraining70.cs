@@ -216,11 +216,6 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 			return bound;
 		}
 		
-		internal int[] getParameterRelativeRadius()
-		{
-			return bound_percent;
-		}
-		
 		internal int[] getParameterType()
 		{
 			return bound_type;

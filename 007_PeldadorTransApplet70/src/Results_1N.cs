@@ -162,12 +162,12 @@ namespace Peldador.TransApplet70.Results_1N
 		}
 
 		/// <summary>
-		/// The .htm page: the key as a heading, then the rows as a table.
+		/// The body of the .htm file: the key as a heading, then the rows as a table.
 		/// </summary>
 		public string toStringHtmlFile1(string key)
 		{
 			StringBuilder sb = new StringBuilder();
-			sb.Append("<html>\r\n<body>\r\n<h3>").Append(WebUtility.HtmlEncode(key)).Append("</h3>\r\n");
+			sb.Append("<h3>").Append(WebUtility.HtmlEncode(key)).Append("</h3>\r\n");
 			sb.Append("<table border=\"1\">\r\n<tr><th>ID</th><th>Name</th><th>Path</th><th>Score</th>");
 			sb.Append("<th>X</th><th>Y</th><th>W</th><th>H</th></tr>\r\n");
 			for (int i = 0; i < getN(); i++)
@@ -178,17 +178,18 @@ namespace Peldador.TransApplet70.Results_1N
 					sb.Append("<td>").Append(WebUtility.HtmlEncode(s)).Append("</td>");
 				sb.Append("</tr>\r\n");
 			}
-			sb.Append("</table>\r\n</body>\r\n</html>\r\n");
+			sb.Append("</table>");
 			return sb.ToString();
 		}
 
 		/// <summary>
-		/// The .html page: the key as a heading, then one link a match to its file, with its score.
+		/// The body of the .html file: the key as a heading, then one link a match to its file, with
+		/// its score.
 		/// </summary>
 		public string toStringHtmlFile2(string key)
 		{
 			StringBuilder sb = new StringBuilder();
-			sb.Append("<html>\r\n<body>\r\n<h3>").Append(WebUtility.HtmlEncode(key)).Append("</h3>\r\n<ol>\r\n");
+			sb.Append("<h3>").Append(WebUtility.HtmlEncode(key)).Append("</h3>\r\n<ol>\r\n");
 			for (int i = 0; i < getN(); i++)
 			{
 				string file = (thePath[i] + theName[i]).Replace('\\', '/').TrimStart('/');
@@ -196,7 +197,7 @@ namespace Peldador.TransApplet70.Results_1N
 				sb.Append(WebUtility.HtmlEncode(theName[i])).Append("</a> ").Append(WebUtility.HtmlEncode(theScore[i]));
 				sb.Append("</li>\r\n");
 			}
-			sb.Append("</ol>\r\n</body>\r\n</html>\r\n");
+			sb.Append("</ol>");
 			return sb.ToString();
 		}
 	}
