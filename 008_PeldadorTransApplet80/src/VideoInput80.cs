@@ -43,13 +43,15 @@ namespace Peldador.TransApplet80.VideoInput80
 
 		/// <summary>
 		/// Opens the clip: the status is true when ffprobe gives it a length above 0, else false
-		/// with the reason in getMessage().
+		/// with the reason in getMessage(). The clip is sampled to its own end: an end set before
+		/// is dropped, since an end copied from another player is that player's clip length.
 		/// </summary>
 		public void setVideoFile(string path)
 		{
 			videoFile = path;
 			status = false;
 			length = 0;
+			end = 0;
 			string output;
 			string error;
 			try
@@ -111,8 +113,8 @@ namespace Peldador.TransApplet80.VideoInput80
 		}
 
 		/// <summary>
-		/// The end the user set, at most the clip's length; the clip's length when none is set
-		/// (an end of 0 or less).
+		/// The end set for the open clip, at most its length; the clip's length when none is set
+		/// (an end of 0 or less, as after setVideoFile).
 		/// </summary>
 		public float getSeconds_End()
 		{

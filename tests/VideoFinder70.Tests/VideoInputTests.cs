@@ -115,29 +115,28 @@ namespace VideoFinder70.Tests
 		}
 
 		/// <summary>
-		/// The window rebuilds a player from a fresh one's start, end and step before it opens a
-		/// clip: the carried end must still let the start..end loops cover the whole clip.
+		/// The window rebuilds a player from the old one's start, end and step before it opens the
+		/// next clip: the old clip's length must not cap the start..end loops of a longer clip.
 		/// </summary>
 		[Fact]
-		public void RebuiltPlayerSamplesTheWholeClip()
+		public void RebuiltPlayerSamplesTheNextLongerClipToItsEnd()
 		{
 			string dir = TestClips.folder();
-			string clip = Path.Combine(dir, "clip.avi");
-			TestClips.make(clip, "testsrc=size=160x120:rate=10", 3);
+			string shortClip = Path.Combine(dir, "short.avi"), longClip = Path.Combine(dir, "long.avi");
+			TestClips.make(shortClip, "testsrc=size=160x120:rate=10", 2);
+			TestClips.make(longClip, "testsrc=size=160x120:rate=10", 4);
 
-			VideoInput80 old = new VideoInput80();
+			// As freshVideoSource does: the old player's settings carried into a new one.
+			VideoInput80 old = new VideoInput80("tmp1");
+			old.setVideoFile(shortClip);
 			VideoInput80 v = new VideoInput80("tmp1");
 			v.setSeconds_Start(old.getSeconds_Start());
 			v.setSeconds_End(old.getSeconds_End());
 			v.setSeconds_Step(old.getSeconds_Step());
 			v.setVideoToImagesDir(old.getVideoToImagesDir());
-			v.setVideoFile(clip);
-			Assert.Equal(0f, v.getSeconds_Start());
-			Assert.Equal(1f, v.getSeconds_Step());
+			v.setVideoFile(longClip);
+			Assert.InRange(v.getNumberOfSeconds(), 3.9f, 4.1f);
 			Assert.Equal(v.getNumberOfSeconds(), v.getSeconds_End());
-
-			v.setSeconds_End(2);
-			Assert.Equal(2f, v.getSeconds_End());
 			Directory.Delete(dir, true);
 		}
 
