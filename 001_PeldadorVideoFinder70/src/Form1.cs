@@ -412,7 +412,11 @@ namespace Peldador.VideoFinder70
 
 		private void batchLoad_Click(object sender, EventArgs e)
 		{
-			appendResult("Batch load", mainMenuToAPI.batch_Load());
+			// The script takes the loaded set only when the SDK accepts its values.
+			bool done = mainMenuToAPI.batch_Load()
+				&& mainMenuToAPI.script.tranAppletPara == mainMenuToAPI.script.batch.getParameter();
+			if (done) appendText(mainMenuToAPI.script.tranAppletPara.toString());
+			appendResult("Batch load", done);
 		}
 		#endregion
 
@@ -422,7 +426,8 @@ namespace Peldador.VideoFinder70
 			openFileDialog3.Title = "Image file";
 			openFileDialog3.InitialDirectory = Directory.GetCurrentDirectory();
 			if (openFileDialog3.ShowDialog() != DialogResult.OK) return;
-			if (mainMenuToAPI.signature_Key_Signature(openFileDialog3.FileName, 0, 0, 0, 0))
+			if (mainMenuToAPI.signature_Key_Signature(openFileDialog3.FileName, 0, 0, 0, 0)
+				&& mainMenuToAPI.script.imageSignature.getStatus() == 1)
 				appendText(mainMenuToAPI.script.imageSignature.toString() + "\n");
 			else
 				appendText("Signature of " + openFileDialog3.FileName + " fails!\n");

@@ -41,11 +41,6 @@ namespace Peldador.TransApplet70.MatchingEngineTraining70
 			return v < 0 ? 0 : v;
 		}
 		
-		internal int getM()
-		{
-			return M;
-		}
-		
 		/// <summary>
 		/// Forgets every band, before the differences of a new training are added.
 		/// </summary>

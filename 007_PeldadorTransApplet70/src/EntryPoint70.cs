@@ -21,10 +21,26 @@ namespace Peldador.TransApplet70.EntryPoint70
 		public NeuralFilter70.NeuralFilter neuralFilter;
 		public ImageSignature70.ImageSignature imageSignature = null;
 		public Results_1N.Results_1N results_1N = null;
-		public TransAppletParameters70.TransAppletParameters70 tranAppletPara = null;
+		RichTextBox display;
+		TransAppletParameters70.TransAppletParameters70 parameters = null;
+
+		/// <summary>
+		/// The loaded batch set. A set given here is handed on to the signature filter and the
+		/// matching engine behind the neural filter; a set whose signature filter the SDK refuses is
+		/// reported and not taken, so the script keeps the set it had.
+		/// </summary>
+		public TransAppletParameters70.TransAppletParameters70 tranAppletPara
+		{
+			get { return parameters; }
+			set
+			{
+				if (value == null || value.applyTo(signatureFilter, neuralFilter.me, display)) parameters = value;
+			}
+		}
 
 		public EntryPoint70(RichTextBox display)
 		{
+			this.display = display;
 			input = new Input70.Input70();
 			batch = new Batch70.Batch70(display);
 			imageLibrary = new ImageLibrary70.ImageLibrary(display);

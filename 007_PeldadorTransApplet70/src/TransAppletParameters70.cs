@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace Peldador.TransApplet70.TransAppletParameters70
 {
@@ -30,6 +31,22 @@ namespace Peldador.TransApplet70.TransAppletParameters70
 				case "useRelativeScore": useRelativeScore = x; return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Sets the signature filter, then the threshold and score type of the matching engine;
+		/// false with a message, and nothing set, when the signature filter refuses the index.
+		/// </summary>
+		internal bool applyTo(ImageSignatureFilter70.ImageSignatureFilter sf, MatchingEngine70.MatchingEngine me, RichTextBox display)
+		{
+			if (!sf.setSignatureFilter(signatureFilter))
+			{
+				if (display != null) display.AppendText("Signature filter " + signatureFilter + " is refused.\n");
+				return false;
+			}
+			me.setThreshold(threshold);
+			me.setUseRelativeScore(useRelativeScore);
+			return true;
 		}
 
 		public string toString()

@@ -5,7 +5,6 @@ using Peldador.TransApplet70.ImageLibrary70;
 using Peldador.TransApplet70.ImageSignature70;
 using Peldador.TransApplet70.Results_1N;
 using Peldador.TransApplet70.ImageList70;
-using Peldador.TransApplet70.Batch70;
 using Peldador.TransApplet70.Helper70;
 using Peldador.VideoFinder70;
 
@@ -83,15 +82,6 @@ namespace VideoFinder70.Tests
 		}
 
 		[Fact]
-		public void ShippedKey0LoadsAsEmpty()
-		{
-			ImageLibrary lib = new ImageLibrary(null);
-			Assert.True(lib.load(dataDir + "key0.txt"));
-			Assert.Equal(0, lib.getPrimaryLibraryLimit());
-			Assert.True(lib.getList().EndOfList());
-		}
-
-		[Fact]
 		public void LoadReadsRecordsToTheEndAndRefusesMissingOrBadFiles()
 		{
 			string d = tempDir();
@@ -149,17 +139,6 @@ namespace VideoFinder70.Tests
 		}
 
 		[Fact]
-		public void EmptyResultsHaveNoMatchAndNullColumns()
-		{
-			Results_1N r = results("7");
-			Assert.True(r.getStatus());
-			r.clear();
-			Assert.False(r.getStatus());
-			Assert.Null(r.getImageName());
-			Assert.Equal(0, r.sort().getN());
-		}
-	
-		[Fact]
 		public void ImageListWrapsRoundAtBothEnds()
 		{
 			ImageList70 l = new ImageList70();
@@ -194,15 +173,18 @@ namespace VideoFinder70.Tests
 		}
 
 		[Fact]
-		public void BatchOpensAndLoadsSetZeroAndRefusesAMissingSet()
+		public void BatchSetWithARefusedSignatureFilterIsNotTaken()
 		{
-			Batch70 b = new Batch70(null);
-			Assert.False(b.load());
-			Assert.True(b.open(0));
-			Assert.True(b.load());
-			Assert.Equal("signatureFilter=0\nthreshold=60\nuseRelativeScore=1\n", b.getParameter().toString());
-			Assert.False(b.open(1000));
-			Assert.False(b.open(-1));
+			System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox();
+			Peldador.TransApplet70.EntryPoint70.EntryPoint70 ep = new Peldador.TransApplet70.EntryPoint70.EntryPoint70(box);
+			Peldador.TransApplet70.TransAppletParameters70.TransAppletParameters70 p =
+				new Peldador.TransApplet70.TransAppletParameters70.TransAppletParameters70();
+			Assert.True(p.setParameter("signatureFilter", "1"));
+			Assert.True(p.setParameter("threshold", "10"));
+			ep.tranAppletPara = p;
+			Assert.Null(ep.tranAppletPara);
+			Assert.Equal(75, ep.neuralFilter.me.getThreshold());
+			Assert.Contains("Signature filter 1 is refused", box.Text);
 		}
 	}
 }

@@ -79,7 +79,7 @@ namespace VideoFinder70.Tests
 			for (int i = 0; i < r.getN(); i++)
 			{
 				Assert.StartsWith("a_", r.getImageID(i));
-				Assert.True(int.Parse(r.getScore(i)) >= 60);
+				Assert.True(int.Parse(r.getScore(i)) >= ep.neuralFilter.me.getThreshold());
 			}
 
 			ImageSignature keyB = frameSignature(ep, vb, 7, d, "b.mp4");

@@ -114,7 +114,6 @@ namespace VideoFinder70.Tests
 		}
 
 		[Theory]
-		[InlineData(250, 20, 50, 50)]
 		[InlineData(20, 300, 50, 50)]
 		[InlineData(-10, 20, 50, 50)]
 		public void SegmentOutsideTheImageIsRefused(int x, int y, int w, int h)

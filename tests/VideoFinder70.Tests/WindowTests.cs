@@ -8,6 +8,9 @@ using System.Windows.Forms;
 using Peldador.VideoFinder70;
 using Xunit;
 
+// Mono's Windows Forms and GDI+ are not safe when test classes build controls on several threads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace VideoFinder70.Tests
 {
 	/// <summary>
@@ -349,14 +352,25 @@ namespace VideoFinder70.Tests
 		[Fact]
 		public void BatchSetOpensAndLoads()
 		{
+			// A mirrored key scores between set 0's threshold (60) and set 1's (75) on some frames.
+			string key = Path.Combine(fx.root, "mirrored.avi");
+			TestClips.make(key, "movie=" + Path.Combine(fx.sourceDir, "A.avi") + ",trim=start=2,setpts=PTS-STARTPTS,hflip", 5);
 			using (Form1 f = open())
 			{
-				f.numericUpDown1.Value = 0;
-				menu(f, "Open batch set");
-				Assert.Contains("Batch open 0 done.", f.richTextBox1.Text);
-				menu(f, "Load batch set");
-				Assert.Contains("Batch load done.", f.richTextBox1.Text);
-				Assert.NotNull(f.mainMenuToAPI.script.tranAppletPara);
+				f.buttonLoadLib.PerformClick();
+				openKey(f, key);
+				runWorker(f, f.buttonKeySignature);
+				int[] hits = new int[2];
+				foreach (int set in new[] { 0, 1 })
+				{
+					f.numericUpDown1.Value = set;
+					menu(f, "Open batch set");
+					menu(f, "Load batch set");
+					Assert.Contains("threshold=" + (set == 0 ? 60 : 75) + "\nuseRelativeScore=1\nBatch load done.", f.richTextBox1.Text);
+					runWorker(f, f.buttonMatch);
+					hits[set] = f.richTextBox2.Lines.Count(l => l.StartsWith("A_"));
+				}
+				Assert.True(hits[1] > 0 && hits[0] > hits[1], hits[0] + " hits at 60, " + hits[1] + " at 75");
 			}
 		}
 
@@ -383,6 +397,14 @@ namespace VideoFinder70.Tests
 				acceptDialogs(2);
 				menu(f, "Copy a file...");
 				Assert.Equal(File.ReadAllBytes(png), File.ReadAllBytes(copy));
+
+				string bad = Path.Combine(fx.root, "bad.png");
+				File.WriteAllText(bad, "no image\n");
+				f.openFileDialog3.FileName = bad;
+				acceptDialogs(1);
+				menu(f, "Signature of an image file...");
+				Assert.Contains("Signature of " + bad + " fails!", f.richTextBox1.Text);
+				Assert.DoesNotContain(f.richTextBox1.Lines, l => l.Contains("\tbad.png\t"));
 			}
 		}
 
