@@ -41,7 +41,7 @@ namespace Peldador.TransApplet70.TransAppletParameters70
 		{
 			if (!sf.setSignatureFilter(signatureFilter))
 			{
-				if (display != null) display.AppendText("Signature filter " + signatureFilter + " is refused.\n");
+				display.AppendText("Signature filter " + signatureFilter + " is refused.\n");
 				return false;
 			}
 			me.setThreshold(threshold);

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 using Peldador.TransApplet70.ImageLibrary70;
 using Peldador.TransApplet70.ImageSignature70;
 using Peldador.TransApplet70.Results_1N;
 using Peldador.TransApplet70.ImageList70;
 using Peldador.TransApplet70.Helper70;
+using Peldador.TransApplet70.EntryPoint70;
+using Peldador.TransApplet70.TransAppletParameters70;
 using Peldador.VideoFinder70;
 
 namespace VideoFinder70.Tests
@@ -175,10 +178,9 @@ namespace VideoFinder70.Tests
 		[Fact]
 		public void BatchSetWithARefusedSignatureFilterIsNotTaken()
 		{
-			System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox();
-			Peldador.TransApplet70.EntryPoint70.EntryPoint70 ep = new Peldador.TransApplet70.EntryPoint70.EntryPoint70(box);
-			Peldador.TransApplet70.TransAppletParameters70.TransAppletParameters70 p =
-				new Peldador.TransApplet70.TransAppletParameters70.TransAppletParameters70();
+			RichTextBox box = new RichTextBox();
+			EntryPoint70 ep = new EntryPoint70(box);
+			TransAppletParameters70 p = new TransAppletParameters70();
 			Assert.True(p.setParameter("signatureFilter", "1"));
 			Assert.True(p.setParameter("threshold", "10"));
 			ep.tranAppletPara = p;
