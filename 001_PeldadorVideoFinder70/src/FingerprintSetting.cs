@@ -224,11 +224,10 @@ namespace Peldador.VideoFinder70
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1100) {
-			    // A start of 50 plus N = 1050 ends at 1100, which still fits a video of at least
-			    // 1050 s only if it is 1100 s or longer; lengths between 1050 and 1100 give a span
-			    // that ends after the video.
+			    // A start of 50 plus N = 1000 ends at 1050, so the span fits every length of this
+			    // tier.
 			    videoFingerprintStart = 50;
-			    videoFingerprintN  = 1050;
+			    videoFingerprintN  = 1000;
 			    videoFingerprintStep = 20;
 			    status = true;
 			    return status;
@@ -241,66 +240,65 @@ namespace Peldador.VideoFinder70
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1320) {
-			    // Start plus N here reaches 1310, within the 1320 upper bound but beyond the 1250
-			    // lower bound of this tier.
+			    // From here start plus N is the tier's lower bound: 60 + 1190 = 1250.
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1250;
+			    videoFingerprintN  = 1190;
 			    videoFingerprintStep = 20;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1380) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1320;
+			    videoFingerprintN  = 1260;
 			    videoFingerprintStep = 21;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1440) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1380;
+			    videoFingerprintN  = 1320;
 			    videoFingerprintStep = 22;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1500) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1440;
+			    videoFingerprintN  = 1380;
 			    videoFingerprintStep = 23;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1560) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1500;
+			    videoFingerprintN  = 1440;
 			    videoFingerprintStep = 24;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1620) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1560;
+			    videoFingerprintN  = 1500;
 			    videoFingerprintStep = 25;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1680) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1620;
+			    videoFingerprintN  = 1560;
 			    videoFingerprintStep = 26;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1740) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1680;
+			    videoFingerprintN  = 1620;
 			    videoFingerprintStep = 27;
 			    status = true;
 			    return status;
 		    }
 		    if (videoLengthInSecond < 1800) {
 			    videoFingerprintStart = 60;
-			    videoFingerprintN  = 1740;
+			    videoFingerprintN  = 1680;
 			    videoFingerprintStep = 28;
 			    status = true;
 			    return status;

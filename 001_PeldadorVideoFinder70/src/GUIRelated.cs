@@ -331,12 +331,11 @@ namespace Peldador.VideoFinder70
                 printList_key(sFileName, sFileName + ":\n");
 
                 // For each key, the steps run in this order: load the video, add its signature as
-                // a key, then match it against the library. Button_Key's return value is not
-                // checked, so a key that fails to load still goes through the add and match steps.
+                // a key, then match it against the library. A key that fails to load is skipped.
                 for (int i = 0; i < imageAbsoultePath_key.Length; i++)
                 {
                     f.textBox1.Text = imageAbsoultePath_key[i];
-                    Button_Key(f.textBox1.Text);
+                    if (!Button_Key(f.textBox1.Text)) continue;
                     f.myLib.add_Key_new();
                     done = f.mainMenuToAPI.library_Matching_N_N_InnerLoop(f.textBox1.Text);
                 }
@@ -473,7 +472,11 @@ namespace Peldador.VideoFinder70
                 }
                 f.appendText("Source Clips loading Completed!\n");
             }
-            catch {return false;}
+            catch (Exception e)
+            {
+                f.appendText(e.ToString() + "\n");
+                return false;
+            }
             return true;
         }
 
@@ -1026,8 +1029,8 @@ namespace Peldador.VideoFinder70
                 return false;
             }
             // This assumes the cursor is on the first entry, as searachSource0 leaves it. Each
-            // pass adds the clip currently loaded and then moves to the next one. A failed move is
-            // not checked, so the clip loaded last is added again on the following pass.
+            // pass adds the clip currently loaded and then moves to the next one. A clip that
+            // fails to load is passed over, so the clip loaded last is not added again.
             for (int i = 0; i < imageAbsoultePath.Length; i++)
             {
                 // A collection is run on every pass to release the frames and players left from
@@ -1040,6 +1043,7 @@ namespace Peldador.VideoFinder70
                     return false;
                 }
                 done = Button_Next_source();
+                while (!done && ++i < imageAbsoultePath.Length) done = Button_Next_source();
             }
 
             // The file is written only after every clip has been added. Any failed addition
@@ -1087,6 +1091,7 @@ namespace Peldador.VideoFinder70
                     return false;
                 }
                 done = Button_Next_source();
+                while (!done && ++i < imageAbsoultePath.Length) done = Button_Next_source();
             }
 
             done = f.myLib.sourceLib.backup(f.dataDir + f.gc.sourceFileName);

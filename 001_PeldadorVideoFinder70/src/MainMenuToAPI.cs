@@ -258,9 +258,9 @@ namespace Peldador.VideoFinder70
 				}
 				else
 				{
-					// A failed load clears the console with setText, while success appends; the
-					// method still returns true after a failed load.
+					// A failed load clears the console with setText, while success appends.
 					f.setText("Library File Fail :" + lib1_txt + "!\n");
+					return false;
 				}
 
 				// When no source paths are set yet, the source list is taken from the loaded
@@ -300,6 +300,7 @@ namespace Peldador.VideoFinder70
 				else
 				{
 					f.setText("Library List Fail!\n");
+					return false;
 				}
 
 				if ( ! f.gui.imageAbsoultePathList.getStatus())

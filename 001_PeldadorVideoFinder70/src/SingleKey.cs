@@ -133,7 +133,7 @@ namespace Peldador.VideoFinder70
 
 		/// <summary>
 		/// Builds one row per region number from 1 to the largest flag value. A region with no
-		/// entries leaves k at 0, and subKeyArray[k-1] then throws.
+		/// entries gives no row.
 		/// </summary>
 		public bool start()
 		{
@@ -162,6 +162,8 @@ namespace Peldador.VideoFinder70
 						subScoreArray[k] = iTempArray[j];	
 						k++;
 					}
+				if( k == 0 )
+					continue;
 
 				int sum = 0;
 				int avg = 0;
@@ -188,9 +190,8 @@ namespace Peldador.VideoFinder70
 				string oMatch = sTemp = getName(subMatchArray[0]);
 				string mKey2 = subMatchArray[0];
 				string mKey3 = subMatchArray[k-1];
-				// The fractional parts come from the key strings, not the match strings.
-				double dMatch1 = getSecond1(mKey2) + 0.01 * getSecond2(iKey1);
-				double dMatch2 = getSecond1(mKey3) + 0.01 * getSecond2(iKey2);
+				double dMatch1 = getSecond1(mKey2) + 0.01 * getSecond2(mKey2);
+				double dMatch2 = getSecond1(mKey3) + 0.01 * getSecond2(mKey3);
 				double dMatch = 1 + dMatch2 - dMatch1;
 				// The average of the key and match spans is passed as both length columns of the
 				// row.

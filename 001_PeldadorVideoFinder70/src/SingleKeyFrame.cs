@@ -297,7 +297,12 @@ namespace Peldador.VideoFinder70
 					return 0;
 
 				if( NumOfRegionIs1() )
+				{
+					// Every entry belongs to region 1, so setUp_getN finds them there.
+					for(int i=0; i<length; i++)
+						flags[i] = 1;
 					return 1;
+				}
 				else
 					return NumOfRegionIsN();
 			}

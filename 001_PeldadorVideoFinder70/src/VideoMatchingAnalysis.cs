@@ -465,13 +465,12 @@ namespace Peldador.VideoFinder70
 
         /// <summary>
         /// Runs the steps in a fixed order, each depending on the arrays built by the one before;
-        /// returns 0 on success or the error code of the first failing step. Several steps fail
-        /// without setting errorCode, in which case the value left from an earlier failure, or 0,
-        /// is returned.
+        /// returns 0 on success or the error code of the first failing step.
         /// </summary>
         public int start(Results_1N theResults1) {
 
             bool printFlag = false;
+            this.errorCode = 0;
             printFlag = setInput(theResults1);
             if (!printFlag)
             { return this.errorCode; }
@@ -483,18 +482,18 @@ namespace Peldador.VideoFinder70
             if (!printFlag) { return this.errorCode; }
             printFlag = preprocessing_GetDemension();
             if (!printFlag)
-            { return this.errorCode; }
+            { this.errorCode = 10110; return this.errorCode; }
 
 
             printFlag = preprocessing_FillArray();
             if (!printFlag)
-            { return this.errorCode; }
+            { this.errorCode = 10120; return this.errorCode; }
 
             if (!printFlag)
             { return this.errorCode; }
             printFlag = processing_GetDimension();
             if (!printFlag)
-            { return this.errorCode; }
+            { this.errorCode = 10210; return this.errorCode; }
 
             return 0;
         }

@@ -175,6 +175,39 @@ namespace VideoFinder70.Tests
 			Assert.Equal(new[] { "/w/", "5" }, new[] { v.getElement(2).thePath, v.getElement(2).theScore });
 		}
 
+		static Results_1N frameHits(string[,] hits)
+		{
+			Results_1N r = new Results_1N();
+			for (int i = 0; i < hits.GetLength(0); i++)
+			{
+				r.addS(hits[i, 0]); r.addImageID(hits[i, 1]); r.addScore(hits[i, 2]);
+				r.addImageName("m.avi"); r.addImagePath("/v/");
+			}
+			return r;
+		}
+
+		[Fact]
+		public void ReportRowsTakeTheMatchsOwnTimesAndFailuresAreCodes()
+		{
+			VideoMatchingAnalysis vma = new VideoMatchingAnalysis(new Helper70(null));
+			Assert.Equal(0, vma.start(frameHits(new[,] { { "k_000001_00", "m_000005_50", "90" }, { "k_000002_00", "m_000006_50", "80" } })));
+			Assert.Equal("\tk\t1\t2\tm\t5.5\t2\t170\t85", vma.toString().Split('\n')[2]);
+			// Key names without two underscores: the report step fails and says so.
+			Assert.NotEqual(0, vma.start(frameHits(new[,] { { "k1", "m_000005_50", "90" }, { "k2", "m_000006_50", "80" } })));
+
+			// A region number without entries gives no row.
+			SingleKey sk = new SingleKey(new Helper70(null));
+			sk.setData(2, "", new[] { "k_000001_00", "k_000003_00" }, new[] { "m_000001_00", "n_000003_00" }, new[] { 1, 3 }, new[] { 90, 80 });
+			Assert.True(sk.start());
+			Assert.Equal(2, sk.toString().Split('\n').Length - 1);
+
+			// Frames of one region are found as region 1.
+			SingleKeyFrame skf = new SingleKeyFrame(new Helper70(null));
+			skf.setData(2, "k", new[] { "m_000010_00", "m_000011_00" }, new[] { 80, 90 });
+			Assert.True(skf.setUp_getN());
+			Assert.Equal(new object[] { "m_000011_00", 90 }, new object[] { skf.get_NMaxMatchString(1), skf.get_NMaxScoreInt(1) });
+		}
+
 		[Fact]
 		public void BatchSetWithARefusedSignatureFilterIsNotTaken()
 		{

@@ -265,6 +265,10 @@ namespace VideoFinder70.Tests
 				Assert.Equal(fx.keyClip, f.textBox1.Text);
 				Assert.Equal("keyA_000004_00", f.myLib.myKeyList[4].getID());
 			}
+			// The sampled span ends within the clip at every length.
+			FingerprintSetting plan = new FingerprintSetting();
+			for (int len = 1; len <= 6000; len++)
+				Assert.True(plan.setVideoLengthInSecond(len) && plan.getVideoFingerprintStart() + plan.getVideoFingerprintN() <= len, "length " + len);
 		}
 
 		[Fact]
@@ -338,6 +342,8 @@ namespace VideoFinder70.Tests
 		[Fact]
 		public void BatchReportsEveryClipOfTheKeyFolder()
 		{
+			// A file of the key folder that is no video is skipped.
+			File.WriteAllText(Path.Combine(fx.keyDir, "notvideo.avi"), "no video\n");
 			using (Form1 f = open())
 			{
 				openKey(f, fx.keyClip);
@@ -346,6 +352,7 @@ namespace VideoFinder70.Tests
 				string[] lines = File.ReadAllLines(f.dataDir + "b1.txt");
 				Assert.Equal(fx.keyClip, lines[0]);
 				Assert.Contains(lines.Skip(1), l => l.Contains("A.avi"));
+				Assert.DoesNotContain(lines, l => l.Contains("notvideo.avi"));
 			}
 		}
 
