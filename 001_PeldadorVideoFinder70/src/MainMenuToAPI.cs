@@ -338,6 +338,7 @@ namespace Peldador.VideoFinder70
 				else
 				{
 					f.appendText("Key Library File Fail!\n");
+					return false;
 				}
 			}
 			catch(Exception e)
@@ -369,6 +370,7 @@ namespace Peldador.VideoFinder70
 				else
 				{
 					f.appendText("Source Library File Fail!\n");
+					return false;
 				}
 			}
 			catch(Exception e)
