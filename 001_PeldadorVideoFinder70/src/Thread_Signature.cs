@@ -41,7 +41,8 @@ namespace Peldador.VideoFinder70
 					return;
 				}
 				// Each pass adds the current source and then moves to the next, so the source
-				// position must start at the first entry.
+				// position must start at the first entry. A source that fails to load is passed
+				// over.
 				for ( int i = 0; i < f.gui.imageAbsoultePath.Length;i++)
 				{
 					// Collecting each pass frees the bitmaps of the last image before the next is
@@ -55,6 +56,7 @@ namespace Peldador.VideoFinder70
 						return;
 					}						
 					bValue = f.gui.Button_Next_source();
+					while (!bValue && ++i < f.gui.imageAbsoultePath.Length) bValue = f.gui.Button_Next_source();
 				}			
 				bValue = f.myLib.sourceLib.backup(f.dataDir + f.gc.sourceFileName);
 				if( ! bValue)
