@@ -195,19 +195,16 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
         public bool save(String s, int i1, int i2, StringBuilder sb)
         {
         	try {
-            	System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(s, false);
+            	using (System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(s, false)) {
             
             	// 0x0D is carriage return, so each header line ends in CR LF.
             	char zero = (char) 0x0D;
-            	// The header is two lines: the image count, then i2 + 2; with a filter size of 10
+            	// The header is two lines: the record count, then i2 + 2; with a filter size of 10
             	// the layer passes 15 and 17 is written.
             	String tag = "" + i1 + zero + '\n' + (i2 + 2) + zero + '\n';
             
             	out_Renamed.Write(tag+sb.ToString());
-            
-            	// An exception before Close leaves the writer open; the method still returns
-            	// false.
-            	out_Renamed.Close();
+            	}
         	}catch (Exception){ appendText("Cannot write to file: " + s + "\n");return false;}
 			return true;
         }
@@ -217,9 +214,9 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
         {
         	try
 			{
-            	System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(sFile, false);            
+            	using (System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(sFile, false)) {
             	out_Renamed.Write(sOutput);            
-            	out_Renamed.Close();
+            	}
         	}
         	catch (Exception){ appendText("Cannot write to file: " + sFile + "\n");return false;}
 			return true;
@@ -237,12 +234,10 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
         
         
         //Genearl method
-        public bool setup(System.IO.StreamReader input,String sFileName)
+        public bool setup(ref System.IO.StreamReader input,String sFileName)
         {
         	try {
             	System.IO.FileInfo in_Renamed = new System.IO.FileInfo(sFileName);
-            	// This assigns only the local parameter, so the caller's reader is not changed by
-            	// setup.
             	input = in_Renamed.OpenText();
         	}
 			catch (Exception){appendText("Cannot Open File: " + sFileName + "\n");return false;}

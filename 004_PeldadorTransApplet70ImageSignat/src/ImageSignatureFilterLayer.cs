@@ -26,6 +26,7 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
 
 		private StringBuilder sb ;
 		private int localListLength;
+		private int localListSaved;
 		private bool canPrint;
 		protected bool paging = true;
 		
@@ -279,9 +280,8 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
             if(!ok) return false;
            
             
-            // The header count is the number of listed images, not the number of signatures
-            // written, because failed images are skipped in sb but still counted.
-            save(fileName, this.localListLength, sigGen.getSignatureFilterSize());
+            // The header count is the number of signatures written; failed images leave no line.
+            if (!save(fileName, this.localListSaved, sigGen.getSignatureFilterSize())) return false;
             appendText("Save templates to file : " + fileName + "\n");
 
             return true;
@@ -312,6 +312,7 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
             // The buffer is replaced for every library run, so save writes only the latest run.
             sb = null;
             sb = new StringBuilder();
+            localListSaved = 0;
         }//end method
 
         public void searchPaging(int tempi)
@@ -366,6 +367,7 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
                         // Each signature ends with CR LF, the same line ending as the header
                         // written by save.
                         sb.Append(s + '\r' + '\n');
+                        localListSaved++;
                     }//end if.
             }//end for each file.
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using Peldador.TransApplet70.ImageLibrary70;
@@ -206,7 +207,7 @@ namespace VideoFinder70.Tests
 			SignatureList list = library.getList();
 			Assert.Equal("house", list.CurrentItem().getID());
 			Assert.Equal(350, list.CurrentItem().getM());
-			Assert.Equal("357", File.ReadAllLines(dir + "lib.txt")[1]);
+			Assert.Equal(new[] { "2", "357" }, File.ReadAllLines(dir + "lib.txt").Take(2));
 
 			string[] ids = { "h1", "b1", "n1" };
 			Assert.True(filter.getSegmentLibrary(paths, ids, new[] { "10", "0", "x" }, new[] { "5", "0", "0" },
