@@ -103,9 +103,7 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 			lightred = theArray[startIndex + 20];
 			lightgreen = theArray[startIndex + 21];
 			lightblue = theArray[startIndex + 22];
-			// Reads absolute index 40, not an offset from startIndex, so it only lines up with the
-			// block when startIndex is 0.
-			yellow = theArray[40];
+			yellow = theArray[startIndex + 40];
 			grey = theArray[startIndex + 12];
 
 			// theInternalCode records the stage as hundreds, iCode as tens and the result as

@@ -58,10 +58,10 @@ internal class ImageColorAttributesComputing2CData
 	}
 	
 	// utility functions
-	internal int getSum(int[] array)
+	internal long getSum(int[] array)
 	{
 		int i = 0;
-		int tmpSum = 0;
+		long tmpSum = 0;
 		
 		for (i = 0; i < array.Length; i++)
 		{
@@ -79,16 +79,16 @@ internal class ImageColorAttributesComputing2CData
 		if (array.Length == 0)
 			return 0;
 		else
-			return getSum(array) / array.Length;
+			return (int) (getSum(array) / array.Length);
 	}
 	
 	/// <summary>
 	/// Only entries strictly above threshold are summed, so a threshold of 0 skips zeros.
 	/// </summary>
-	internal int getSum(int[] array, int threshold)
+	internal long getSum(int[] array, int threshold)
 	{
 		int i = 0;
-		int tmpSum = 0;
+		long tmpSum = 0;
 		
 		for (i = 0; i < array.Length; i++)
 		{
@@ -127,7 +127,7 @@ internal class ImageColorAttributesComputing2CData
 		if (count == 0)
 			return 0;
 		else
-			return getSum(array, threshold) / count;
+			return (int) (getSum(array, threshold) / count);
 	}
 	
 	protected int min(int a, int b, int c)

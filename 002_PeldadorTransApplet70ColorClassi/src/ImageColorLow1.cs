@@ -317,7 +317,7 @@ namespace Peldador.TransApplet70.ColorClassification70
                 colorArray[7] -= 5;
                 colorArray[8] -= 6;
             }
-            else if (r1 < ST2 && g1 < ST2 && b1 < 1)
+            else if (r1 < ST2 && g1 < ST2 && b1 < ST2)
             {
                 colorArray[1] += 4;
                 colorArray[2] += 4;

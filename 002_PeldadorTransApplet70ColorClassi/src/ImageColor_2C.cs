@@ -42,7 +42,7 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 			if (isNot2Clolor_step3(Parameter_N3_Number_of_color, Parameter_N3_Number_of_colorA)) {
 				return -1;
 			}
-			a.colorArray[3] = -203;
+			a.colorArray[3] = -207;
 			if (isNot2Clolor_step4(13)) {
 				return -1;
 			}
@@ -98,8 +98,6 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 			a.colorArray[3] = -220;
 			a.colorArray[3] = -230;
 			int count = 0;
-			// maybe2Color_step1 ignores its threshold and always compares grey with 60, so these
-			// two calls return the same thing and give two votes or none.
 			if (maybe2Color_step1(60)) {
 				a.colorArray[3] = -231;
 				count++;
@@ -129,11 +127,8 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 			a.colorArray[3] = -290;
 			return -1;
 		}
-		/// <summary>
-		/// The threshold argument is not used; the comparison is fixed at grey above 60.
-		/// </summary>
 		internal bool maybe2Color_step1(int threshold) {
-			if (a.grey > 60) return true;
+			if (a.grey > threshold) return true;
 			return false;
 		}
 		internal bool maybe2Color_step2(int tmpThreshold) {
@@ -218,15 +213,14 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 		}
 		// Check - blacK and white are not the close to 0 or 255 = 
 		private bool isNot2Clolor_step2(int thereshold) {
-			// These read absolute indices, not offsets from startIndex.
-			if (a.theArray[23] < thereshold && a.theArray[24] < thereshold && a.theArray[25] < thereshold) {
+			if (a.theArray[a.startIndex + 23] < thereshold && a.theArray[a.startIndex + 24] < thereshold && a.theArray[a.startIndex + 25] < thereshold) {
 				return false;
 			}
 			return true;
 		}
 		// Check - blacK and white are not the close to 0 or 255 = 
 		private bool isNot2Clolor_step2A(int thereshold) {
-			if (a.theArray[30] < thereshold && a.theArray[31] < thereshold && a.theArray[32] < thereshold) {
+			if (a.theArray[a.startIndex + 30] < thereshold && a.theArray[a.startIndex + 31] < thereshold && a.theArray[a.startIndex + 32] < thereshold) {
 				return false;
 			}
 			return true;

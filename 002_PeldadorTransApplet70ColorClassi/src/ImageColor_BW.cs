@@ -43,9 +43,8 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 
 			} else
 				a.colorArray[1] = 103;
-			// Reads absolute index 12, unlike a.grey, which is startIndex + 12; at 99 or more the
-			// page is decided without the step checks.
-			if (a.theArray[12] >= 99) {
+			// Grey at 99 or more decides the page without the step checks.
+			if (a.theArray[a.startIndex + 12] >= 99) {
 				if (isAvgZero() && isAvg256() && !hasAvg128(deviation)) {
 					a.colorArray[1] = -104;
 					return 1;
@@ -133,16 +132,16 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 			return false;
 		}
 		/// <summary>
-		/// True unless offsets 2 to 6 are all below 50 and absolute indices 35 to 39 are all below
+		/// True unless offsets 2 to 6 are all below 50 and offsets 35 to 39 are all below
 		/// 60.
 		/// </summary>
 		private bool isNotGrey() {
 			int threshold = 50;
-			bool threshold1 = !(a.theArray[a.startIndex + 2] < threshold && a.theArray[a.startIndex + 3] < threshold && a.theArray[a.startIndex + 4] < threshold && a.theArray[a.startIndex + 5] < threshold && a.theArray[a.startIndex + 6] < threshold && a.theArray[35] < threshold + 10 && a.theArray[36] < threshold + 10 && a.theArray[37] < threshold + 10 && a.theArray[38] < threshold + 10 && a.theArray[39] < threshold + 10);
+			bool threshold1 = !(a.theArray[a.startIndex + 2] < threshold && a.theArray[a.startIndex + 3] < threshold && a.theArray[a.startIndex + 4] < threshold && a.theArray[a.startIndex + 5] < threshold && a.theArray[a.startIndex + 6] < threshold && a.theArray[a.startIndex + 35] < threshold + 10 && a.theArray[a.startIndex + 36] < threshold + 10 && a.theArray[a.startIndex + 37] < threshold + 10 && a.theArray[a.startIndex + 38] < threshold + 10 && a.theArray[a.startIndex + 39] < threshold + 10);
 			return threshold1;
 		}
 		private bool isNotGrey(int thereshold) {
-			bool threshold = !(a.theArray[a.startIndex + 2] < thereshold && a.theArray[a.startIndex + 3] < thereshold && a.theArray[a.startIndex + 4] < thereshold && a.theArray[a.startIndex + 5] < thereshold && a.theArray[a.startIndex + 6] < thereshold && a.theArray[35] < thereshold + 10 && a.theArray[36] < thereshold + 10 && a.theArray[37] < thereshold + 10 && a.theArray[38] < thereshold + 10 && a.theArray[39] < thereshold + 10);
+			bool threshold = !(a.theArray[a.startIndex + 2] < thereshold && a.theArray[a.startIndex + 3] < thereshold && a.theArray[a.startIndex + 4] < thereshold && a.theArray[a.startIndex + 5] < thereshold && a.theArray[a.startIndex + 6] < thereshold && a.theArray[a.startIndex + 35] < thereshold + 10 && a.theArray[a.startIndex + 36] < thereshold + 10 && a.theArray[a.startIndex + 37] < thereshold + 10 && a.theArray[a.startIndex + 38] < thereshold + 10 && a.theArray[a.startIndex + 39] < thereshold + 10);
 			return threshold;
 		}
 		/// <summary>
@@ -197,7 +196,7 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 
 		}
 		private bool isNotGrey_step1(int thereshold) {
-			bool answer = !(a.theArray[a.startIndex + 2] < thereshold && a.theArray[a.startIndex + 3] < thereshold && a.theArray[a.startIndex + 4] < thereshold && a.theArray[a.startIndex + 5] < thereshold && a.theArray[a.startIndex + 6] < thereshold && a.theArray[35] < thereshold + 10 && a.theArray[36] < thereshold + 10 && a.theArray[37] < thereshold + 10 && a.theArray[38] < thereshold + 10 && a.theArray[39] < thereshold + 10);
+			bool answer = !(a.theArray[a.startIndex + 2] < thereshold && a.theArray[a.startIndex + 3] < thereshold && a.theArray[a.startIndex + 4] < thereshold && a.theArray[a.startIndex + 5] < thereshold && a.theArray[a.startIndex + 6] < thereshold && a.theArray[a.startIndex + 35] < thereshold + 10 && a.theArray[a.startIndex + 36] < thereshold + 10 && a.theArray[a.startIndex + 37] < thereshold + 10 && a.theArray[a.startIndex + 38] < thereshold + 10 && a.theArray[a.startIndex + 39] < thereshold + 10);
 			return answer;
 		}
 

@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using Peldador.TransApplet70.ColorClassification70;
 using Peldador.TransApplet70.ImageLibrary70;
 using Peldador.TransApplet70.ImagePacket70;
 using Peldador.TransApplet70.ImagePreProcessing70;
@@ -192,6 +194,42 @@ namespace VideoFinder70.Tests
 				g.FillRectangle(Brushes.Red, 50, 50, 40, 40);
 			});
 			Assert.InRange(filter.getSignature(two).getSignatureAttributes(1), 3, 4);
+
+			// the second page of one statistics array: a black box on yellow, then a red gradient page
+			ColorClassification colour = new ColorClassification(display);
+			int[] yellowPage = template(colour, draw(100, 100, Color.Yellow, g => g.FillRectangle(Brushes.Black, 10, 10, 40, 30)));
+			int[] redPage = template(colour, draw(100, 100, Color.White, g =>
+			{
+				g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(100, 0), Color.FromArgb(120, 10, 0), Color.FromArgb(255, 100, 80)), 0, 0, 100, 60);
+				g.FillRectangle(Brushes.Black, 10, 70, 40, 20);
+				g.FillRectangle(new SolidBrush(Color.FromArgb(40, 0, 50)), 0, 95, 100, 5);
+			}));
+			Assert.Equal(4, colour.getColorType(redPage));
+			Assert.Equal(4, new ImageColor().getColor(yellowPage.Concat(redPage).ToArray(), 112, 0));
+
+			// a pixel whose channels lie 5 to 9 percent from their mean votes 4 for types 1 and 2
+			Votes votes = new Votes();
+			votes.vote(100, 108, 92);
+			Assert.Equal(4, votes.colorArray[1]);
+			Assert.Equal(4, votes.colorArray[2]);
+		}
+
+		static int[] template(ColorClassification colour, Bitmap b)
+		{
+			int n = b.Width * b.Height;
+			int[] r = new int[n], g = new int[n], bl = new int[n];
+			for (int i = 0; i < n; i++)
+			{
+				Color p = b.GetPixel(i % b.Width, i / b.Width);
+				r[i] = p.R; g[i] = p.G; bl[i] = p.B;
+			}
+			return colour.getTemplate(r, g, bl);
+		}
+
+		// the colour vote steps are protected
+		class Votes : ImageColorLow1
+		{
+			internal void vote(int r, int g, int b) { step14_15_16_A(r, g, b); }
 		}
 
 		[Fact]
