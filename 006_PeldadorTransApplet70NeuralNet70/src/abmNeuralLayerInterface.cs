@@ -101,6 +101,9 @@ namespace Peldador.TransApplet70.NeuralNet70
 				appendText("SegLocator: train segemnt\n");
 			}
 		  	int sum =makeTrainPositionSegSegLocator(Imgarray,new_h, new_w);
+			if (sum==0) {
+				return 0;
+			}
 			p.abmSeg.abm.retrain33(1389652323,position,sum);
 			if (p.canPrint)
 			{
@@ -357,8 +360,8 @@ namespace Peldador.TransApplet70.NeuralNet70
 			int i,j;
 			int Ax1;
 			int Ax2;
-			// This has no guard against a zero xw or yh; a division by zero is caught below and
-			// gives a sum of 0.
+			// A zero xw or yh (no segment set) fails the division below; the catch gives a sum of
+			// 0, on which the callers teach nothing.
 			Ax1 = new_w * p.abmnlabmdata.x00 / p.abmnlabmdata.xw;
 			Ax2 = new_w * (p.abmnlabmdata.x00+p.abmnlabmdata.x11) / p.abmnlabmdata.xw;
 
@@ -455,6 +458,9 @@ namespace Peldador.TransApplet70.NeuralNet70
 				appendText("SegLocator: train segemnt\n");
 			}
 		  	int sum =makeTrainPositionSegSegLocator(Imgarray,new_h, new_w);
+			if (sum==0) {
+				return 0;
+			}
 			p.abmSeg.abm.train33(1276494311,position,sum);
 			if (p.canPrint)
 			{

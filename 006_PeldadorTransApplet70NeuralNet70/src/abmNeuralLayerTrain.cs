@@ -316,9 +316,10 @@ if (p.canPrint)
 		// Retraining uses codes 2 and 4, while training uses 1 and 3.
 		p.abmInterface.datagenSeg(2, 1,normalization,normalizationH, normalizationW);
 	}
-	else
+	else if (p.abmInterface.datagenSeg(4,  1,normalization, normalizationH, normalizationW)==0)
 	{
-		p.abmInterface.datagenSeg(4,  1,normalization, normalizationH, normalizationW);
+		appendText("Neural Net train: training segment fails! \n");
+		return false;
 	}
 	appendText("Training End!\n");
 	return true;	
@@ -452,9 +453,10 @@ if (p.canPrint)
 	{
 		p.abmInterface.datagenSeg(1, 1,normalization,normalizationH, normalizationW);
 	}
-	else
+	else if (p.abmInterface.datagenSeg(3,  1,normalization, normalizationH, normalizationW)==0)
 	{
-		p.abmInterface.datagenSeg(3,  1,normalization, normalizationH, normalizationW);
+		appendText("Neural Net train: training segment fails! \n");
+		return false;
 	}
 	appendText("Training End!\n");
 	return true;	
@@ -505,9 +507,10 @@ if (p.canPrint)
 	{
 		p.abmInterface.datagenSeg(1, 1,normalization,normalizationH, normalizationW);
 	}
-	else
+	else if (p.abmInterface.datagenSeg(3,  1,normalization, normalizationH, normalizationW)==0)
 	{
-		p.abmInterface.datagenSeg(3,  1,normalization, normalizationH, normalizationW);
+		appendText("Neural Net train: training segment fails! \n");
+		return false;
 	}
 	appendText("Training End!\n");
 	return true;
@@ -553,9 +556,10 @@ if (p.canPrint)
 	{
 		p.abmInterface.datagenSeg(2, 1,normalization,normalizationH, normalizationW);
 	}
-	else
+	else if (p.abmInterface.datagenSeg(4,  1,normalization, normalizationH, normalizationW)==0)
 	{
-		p.abmInterface.datagenSeg(4,  1,normalization, normalizationH, normalizationW);
+		appendText("Neural Net train: training segment fails! \n");
+		return false;
 	}
 	appendText("Retraining End!\n");
 	return true;

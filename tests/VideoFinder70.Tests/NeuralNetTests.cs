@@ -128,6 +128,13 @@ namespace VideoFinder70.Tests
 			Assert.False(nn.train(dir + "missing.png"));
 			Assert.True(nn.train(a));
 			Assert.Single(nn.findMatch1N(new string[] { dir + "missing.png", a }).getImageName());
+
+			// auto segmentation while no segment (so no image size) is set places the box in 0 x 0
+			nn.setAutoSegment(1);
+			Assert.False(nn.retrain(b));
+			Assert.False(nn.train(b));
+			Assert.True(score(nn.findMatch11(a), 0) > 0);
+			Assert.True(nn.train(a, 0, 0, 200, 200));
 		}
 	}
 }
