@@ -297,13 +297,18 @@ namespace Peldador.TransApplet70.BioFilter70
 			}
 			catch
 			{
+				if (left != null) left.Dispose();
 				appendText("Invalid input image paths!\n");
 				return new Results_1N();
 			}
 			string path = basic.getDirectory(path2);
 			string leftFile = basic.getFileName(path2);
 			string leftID = basic.getIDFromFileName(leftFile);
-			return findMatch11(left, right);
+			using (left)
+			using (right)
+			{
+				return findMatch11(left, right);
+			}
 		}
 		#endregion
 		
@@ -408,7 +413,10 @@ namespace Peldador.TransApplet70.BioFilter70
 			string localDir = basic.getDirectory(keyPath);
 			string localFileName = basic.getFileName(keyPath);
 			string ID = basic.getIDFromFileName(localFileName);
-			return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
+			using (keyImage)
+			{
+				return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
+			}
 		}
 		
 		
