@@ -393,9 +393,10 @@ namespace Peldador.TransApplet70.MatchingEngine70
 			if(!isOpen) return false;
 			
 			// The HTML file names replace the last extension, for example out.txt gives out.htm
-			// and out.html. A name with no dot gets the suffix appended.
+			// and out.html. A file name with no dot (a dot in a folder name does not count) gets the
+			// suffix appended.
 			int indexDot = fnb .LastIndexOf(".");
-			if(indexDot < 0) indexDot = fnb.Length;
+			if(indexDot <= fnb.LastIndexOfAny(new char[] { '/', '\\' })) indexDot = fnb.Length;
 			string htmlOutput1 = fnb.Substring(0 , indexDot ) + ".htm";
 			bool r1 = abmf1.open( htmlOutput1);
 			if(!r1) return false;
@@ -449,8 +450,8 @@ namespace Peldador.TransApplet70.MatchingEngine70
 		{
 			if( abmbiln.getNeuralOutputType() == 1 )
 			{
-    				abmf.print("</html>");
     				abmf.print("</body>");
+    				abmf.print("</html>");
     			}
     			
     			return abmf.outputClose();
