@@ -18,9 +18,9 @@ namespace Peldador.VideoFinder70
 	/// scrolls through the X server whenever its text grows, and an X call from a worker can hang
 	/// both threads; a picture disposed by the worker while the window draws it breaks the
 	/// drawing library. So the controls the jobs write (pictureBox1-3, textBox1-2, richTextBox1-2
-	/// and the status line) stay off the window. The window shows views: the window's thread
-	/// copies the text; the pictures are copied by the thread that holds the form, a worker job
-	/// while it runs, else the window's thread.
+	/// and the status line) stay off the window. The window shows views, set on the window's
+	/// thread only: it copies the text; the pictures are copied by the thread that holds the form,
+	/// a worker job while it runs, else the window's thread, and the views take the copies.
 	/// </summary>
 	public partial class Form1 : Form
 	{
@@ -47,6 +47,8 @@ namespace Peldador.VideoFinder70
 		private PictureBox[] pictures;
 		private PictureBox[] pictureViews;
 		private Image[] shownPictures = new Image[3];
+		private Image[] copiedPictures = new Image[3];
+		private bool[] pictureCopied = new bool[3];
 
 		public Form1()
 		{
@@ -68,12 +70,17 @@ namespace Peldador.VideoFinder70
 		}
 
 		/// <summary>
-		/// The jobs call Refresh to show their progress: the views take the new pictures, and on
-		/// the window's thread the new text, first.
+		/// The jobs call Refresh to show their progress. A worker job only copies its new pictures,
+		/// which the timer shows; on the window's thread the views take the new text and pictures.
 		/// </summary>
 		public override void Refresh()
 		{
-			if (!InvokeRequired) showText();
+			if (InvokeRequired)
+			{
+				copyPictures();
+				return;
+			}
+			showText();
 			showPictures();
 			base.Refresh();
 		}
@@ -149,9 +156,26 @@ namespace Peldador.VideoFinder70
 		}
 
 		/// <summary>
-		/// Gives the views a copy of each picture that changed, when this thread holds the form.
+		/// On the window's thread: the views take the pictures copied since the last call.
 		/// </summary>
 		private void showPictures()
+		{
+			copyPictures();
+			lock (copiedPictures)
+			{
+				for (int i = 0; i < pictureViews.Length; i++)
+				{
+					if (!pictureCopied[i]) continue;
+					pictureCopied[i] = false;
+					pictureViews[i].Image = copiedPictures[i];
+				}
+			}
+		}
+
+		/// <summary>
+		/// Copies each picture that changed for the views, when this thread holds the form.
+		/// </summary>
+		private void copyPictures()
 		{
 			if (!Monitor.TryEnter(this)) return;
 			try
@@ -161,7 +185,12 @@ namespace Peldador.VideoFinder70
 					Image image = pictures[i].Image;
 					if (image == shownPictures[i]) continue;
 					shownPictures[i] = image;
-					pictureViews[i].Image = (image == null) ? null : new Bitmap(image);
+					Image copy = (image == null) ? null : new Bitmap(image);
+					lock (copiedPictures)
+					{
+						copiedPictures[i] = copy;
+						pictureCopied[i] = true;
+					}
 				}
 			}
 			catch (ArgumentException)
