@@ -19,20 +19,20 @@ namespace Peldador.TransApplet70.Helper70
 		/// <summary>
 		/// The folder of an existing file, ending with a separator; "" when the file does not exist.
 		/// </summary>
-		public string getDirectory(string s)
+		public string getDirectory(string path)
 		{
-			if (!File.Exists(s)) { return ""; }
-			FileInfo fi = new FileInfo(s);
+			if (!File.Exists(path)) { return ""; }
+			FileInfo fi = new FileInfo(path);
 			return fi.DirectoryName + Path.DirectorySeparatorChar;
 		}
 
 		/// <summary>
 		/// The name of an existing file; "" when the file does not exist.
 		/// </summary>
-		public string getFileName(string s)
+		public string getFileName(string path)
 		{
-			if (!File.Exists(s)) { return ""; }
-			FileInfo fi = new FileInfo(s);
+			if (!File.Exists(path)) { return ""; }
+			FileInfo fi = new FileInfo(path);
 			return fi.Name;
 		}
 

@@ -98,22 +98,22 @@ namespace Peldador.TransApplet70.ImageLibrary70
 
 		abmBioLayerBioTemplate parseRecord(string line)
 		{
-			string[] s = line.Split('\t');
-			if (s.Length < 7) return null;
-			int[] a = new int[s.Length - 7];
+			string[] fields = line.Split('\t');
+			if (fields.Length < 7) return null;
+			int[] a = new int[fields.Length - 7];
 			for (int k = 0; k < a.Length; k++)
 			{
-				if (!int.TryParse(s[k + 7], out a[k])) return null;
+				if (!int.TryParse(fields[k + 7], out a[k])) return null;
 			}
 			abmBioLayerBioTemplate t = new abmBioLayerBioTemplate(a.Length);
 			t.set(a);
-			t.setDir(s[0]);
-			t.setFileName(s[1]);
-			t.setID(s[2]);
-			t.setImageX(s[3]);
-			t.setImageY(s[4]);
-			t.setImageW(s[5]);
-			t.setImageH(s[6]);
+			t.setDir(fields[0]);
+			t.setFileName(fields[1]);
+			t.setID(fields[2]);
+			t.setImageX(fields[3]);
+			t.setImageY(fields[4]);
+			t.setImageW(fields[5]);
+			t.setImageH(fields[6]);
 			return t;
 		}
 
