@@ -216,10 +216,10 @@ namespace Peldador.TransApplet80.VideoInput80
 			psi.RedirectStandardError = true;
 			using (Process p = Process.Start(psi))
 			{
-				System.Threading.Tasks.Task<string> e = p.StandardError.ReadToEndAsync();
+				System.Threading.Tasks.Task<string> errorRead = p.StandardError.ReadToEndAsync();
 				output = p.StandardOutput.ReadToEnd();
 				p.WaitForExit();
-				error = e.Result;
+				error = errorRead.Result;
 				return p.ExitCode == 0;
 			}
 		}
