@@ -137,12 +137,12 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 		/// </summary>
 		private bool isNotGrey() {
 			int threshold = 50;
-			bool threshold1 = !(a.theArray[a.startIndex + 2] < threshold && a.theArray[a.startIndex + 3] < threshold && a.theArray[a.startIndex + 4] < threshold && a.theArray[a.startIndex + 5] < threshold && a.theArray[a.startIndex + 6] < threshold && a.theArray[a.startIndex + 35] < threshold + 10 && a.theArray[a.startIndex + 36] < threshold + 10 && a.theArray[a.startIndex + 37] < threshold + 10 && a.theArray[a.startIndex + 38] < threshold + 10 && a.theArray[a.startIndex + 39] < threshold + 10);
-			return threshold1;
+			bool answer = !(a.theArray[a.startIndex + 2] < threshold && a.theArray[a.startIndex + 3] < threshold && a.theArray[a.startIndex + 4] < threshold && a.theArray[a.startIndex + 5] < threshold && a.theArray[a.startIndex + 6] < threshold && a.theArray[a.startIndex + 35] < threshold + 10 && a.theArray[a.startIndex + 36] < threshold + 10 && a.theArray[a.startIndex + 37] < threshold + 10 && a.theArray[a.startIndex + 38] < threshold + 10 && a.theArray[a.startIndex + 39] < threshold + 10);
+			return answer;
 		}
 		private bool isNotGrey(int thereshold) {
-			bool threshold = !(a.theArray[a.startIndex + 2] < thereshold && a.theArray[a.startIndex + 3] < thereshold && a.theArray[a.startIndex + 4] < thereshold && a.theArray[a.startIndex + 5] < thereshold && a.theArray[a.startIndex + 6] < thereshold && a.theArray[a.startIndex + 35] < thereshold + 10 && a.theArray[a.startIndex + 36] < thereshold + 10 && a.theArray[a.startIndex + 37] < thereshold + 10 && a.theArray[a.startIndex + 38] < thereshold + 10 && a.theArray[a.startIndex + 39] < thereshold + 10);
-			return threshold;
+			bool answer = !(a.theArray[a.startIndex + 2] < thereshold && a.theArray[a.startIndex + 3] < thereshold && a.theArray[a.startIndex + 4] < thereshold && a.theArray[a.startIndex + 5] < thereshold && a.theArray[a.startIndex + 6] < thereshold && a.theArray[a.startIndex + 35] < thereshold + 10 && a.theArray[a.startIndex + 36] < thereshold + 10 && a.theArray[a.startIndex + 37] < thereshold + 10 && a.theArray[a.startIndex + 38] < thereshold + 10 && a.theArray[a.startIndex + 39] < thereshold + 10);
+			return answer;
 		}
 		/// <summary>
 		/// one use 3 max red - min red.
