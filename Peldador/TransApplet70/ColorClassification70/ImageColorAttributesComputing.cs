@@ -269,11 +269,11 @@ namespace Peldador.TransApplet70.ColorClassification70 {
         /// (100, 110, 120) has mean 110 and offsets 10, so it is grey at thresh 11 but not at 10.
         /// </summary>
         internal bool isGrey(int r, int g, int b, int thresh) {
-            int tmp = (r + g + b) / 3;
+            int mean = (r + g + b) / 3;
 
-            return System.Math.Abs(r - tmp) < thresh &&
-                   System.Math.Abs(g - tmp) < thresh &&
-                   System.Math.Abs(b - tmp) < thresh;
+            return System.Math.Abs(r - mean) < thresh &&
+                   System.Math.Abs(g - mean) < thresh &&
+                   System.Math.Abs(b - mean) < thresh;
         }
 
         // two color population
