@@ -202,9 +202,9 @@ namespace Peldador.TransApplet70.ColorClassification70 {
 			green2 = theArray[startIndex + 24];
 			blue2 = theArray[startIndex + 25];
 			int min3 = System.Math.Min(red2, System.Math.Min(green2, blue2));
-			int value3 = (red2 + green2 + blue2) / 3;
+			int avg3 = (red2 + green2 + blue2) / 3;
 			// Check for deviation from gray for 2 color black image
-			if (min3 < threshold && value3 < 5 + threshold) return (true);
+			if (min3 < threshold && avg3 < 5 + threshold) return (true);
 			return false;
 		}
 
