@@ -17,19 +17,17 @@ namespace Peldador.TransApplet70.NeuralNet70 {
 		internal void updateABM(int iVariableCode,int iSetting){
 			// Codes 5, 12, 15 and 16 are accepted and ignored. Any other unlisted code also does
 			// nothing, because there is no default branch.
-			int iType = iVariableCode;
-			int iSet = iSetting;
-			switch (iType){
-				case (4):	Com4_symmetry(iSet);		break;
-                case (6): abm.setTranslationType(iSet); break;
-                case (7): abm.setScalingType(iSet); break;
-                case (8): abm.setRotationType(iSet); break;
-                case (9): abm.setBlurring(iSet); break;
-                case (10): abm.setSensitivity(iSet); break;
-                case (11): abm.setInternalThreshold(iSet); break;
-                case (13): abm.setSegmentSize(iSet); break;
+			switch (iVariableCode){
+				case (4):	Com4_symmetry(iSetting);		break;
+                case (6): abm.setTranslationType(iSetting); break;
+                case (7): abm.setScalingType(iSetting); break;
+                case (8): abm.setRotationType(iSetting); break;
+                case (9): abm.setBlurring(iSetting); break;
+                case (10): abm.setSensitivity(iSetting); break;
+                case (11): abm.setInternalThreshold(iSetting); break;
+                case (13): abm.setSegmentSize(iSetting); break;
                 //call the important method to set the type of image in ABM
-                case 14: abm.setImageType(iSet); break;
+                case 14: abm.setImageType(iSetting); break;
                 case 5:
                 case 12:
                 case 15:
