@@ -17,8 +17,8 @@ namespace Peldador.TransApplet70.NeuralNet70
 		private NeuralNetLayer p;
 
 		/// <summary>
-		/// paging, canRetrainSeg, RETRAIN, TRAIN and f are set here but not read by any method
-		/// shown in this class.
+		/// paging, canRetrainSeg, RETRAIN and f are kept here but not read by any method
+		/// of this class.
 		/// </summary>
 		private bool paging = true;
 		private bool canRetrain;
@@ -167,11 +167,6 @@ if (p.canPrint)
 	}
 	int[] normalization = p.imagePacket.normalization;
 
-	int normalizationW = p.imagePacket.normalizationW;
-	int normalizationH = p.imagePacket.normalizationH;
-	int[] normalizationX = p.imagePacket.normalizationX;
-	int[] normalizationY = p.imagePacket.normalizationY;
-	int normalizationS = p.imagePacket.normalizationS;
 	if (normalization==null)
 	{
 		appendText("NeuralNet train: normalization Array fails!\n");
@@ -331,7 +326,6 @@ if ( p.canPrint)
 	appendText("3. train segement \n");
   }
 
-	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
 
@@ -389,7 +383,6 @@ if ( p.canPrint)
  private void autoSegmentation() {
 	int scaleSize = 5;
 
-	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
 	int[] normalizationX = p.imagePacket.normalizationX;
