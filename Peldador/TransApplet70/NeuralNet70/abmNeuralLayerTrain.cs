@@ -270,9 +270,9 @@ if (p.canPrint)
 	appendText("4. train \n");
   }
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
@@ -289,24 +289,24 @@ if (p.canPrint)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 
 
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		// Retraining uses codes 2 and 4, while training uses 1 and 3.
 		p.abmInterface.datagenSeg(2, 1,normalization,normalizationH, normalizationW);
@@ -406,9 +406,9 @@ if (p.canPrint)
 	appendText("4. train \n");
   }
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
@@ -423,26 +423,26 @@ if (p.canPrint)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 
 
 	// Training codes are 1 for the full image and 3 for a segment; datagenSeg sends them to
 	// different builders.
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		p.abmInterface.datagenSeg(1, 1,normalization,normalizationH, normalizationW);
 	}
@@ -472,31 +472,31 @@ if (p.canPrint)
 		return result;
 	}
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	if (p.abmnlabmdata.iB_autoSegment==0)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 
 	
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		p.abmInterface.datagenSeg(1, 1,normalization,normalizationH, normalizationW);
 	}
@@ -522,30 +522,30 @@ if (p.canPrint)
 		return result;
 	}
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	if (p.abmnlabmdata.iB_autoSegment==0)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 	
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		p.abmInterface.datagenSeg(2, 1,normalization,normalizationH, normalizationW);
 	}
