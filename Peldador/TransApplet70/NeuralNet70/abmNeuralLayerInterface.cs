@@ -188,7 +188,7 @@ namespace Peldador.TransApplet70.NeuralNet70
 	             // wide, so it prints 50 by 50.
 	             for (j      = 0; j < 100; j = j+2) {
 	                 for (a  = 0; a < 100; a = a+2){ 
-				        if (((int)position[100*j+a]-48) >0) {
+				        if ((position[100*j+a]-48) >0) {
 					       appendText("1");
 			  	        }
 				        else{ 
@@ -265,7 +265,7 @@ namespace Peldador.TransApplet70.NeuralNet70
 	 		if (p.canPrint){
 	             for (j      = 0; j < 100; j = j+2) {
 	                 for (i  = 0; i < 100; i = i+2){ 
-				        if (((int)position[100*j+i]-48) >0) {
+				        if ((position[100*j+i]-48) >0) {
 					       appendText("1");
 			  	        }
 				        else{ 
@@ -326,7 +326,7 @@ namespace Peldador.TransApplet70.NeuralNet70
 	 		if (p.canPrint){
 	             for (j      = 0; j < 100; j = j+2) {
 	                 for (a  = 0; a < 100; a = a+2){ 
-				        if (((int)position[100*j+a]-48) >0) {
+				        if ((position[100*j+a]-48) >0) {
 					       appendText("1");
 			  	        }
 				        else{ 
@@ -396,7 +396,7 @@ namespace Peldador.TransApplet70.NeuralNet70
 	 		if (p.canPrint){
 	             for (j      = 0; j < 100; j = j+2) {
 	                 for (i  = 0; i < 100; i = i+2){ 
-				        if (((int)position[100*j+i]-48) >0) {
+				        if ((position[100*j+i]-48) >0) {
 					       appendText("1");
 			  	        }
 				        else{ 
