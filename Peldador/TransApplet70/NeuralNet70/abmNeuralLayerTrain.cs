@@ -17,8 +17,8 @@ namespace Peldador.TransApplet70.NeuralNet70
 		private NeuralNetLayer p;
 
 		/// <summary>
-		/// paging, canRetrainSeg, RETRAIN, TRAIN and f are set here but not read by any method
-		/// shown in this class.
+		/// paging, canRetrainSeg, RETRAIN and f are kept here but not read by any method
+		/// of this class.
 		/// </summary>
 		private bool paging = true;
 		private bool canRetrain;
@@ -167,11 +167,6 @@ if (p.canPrint)
 	}
 	int[] normalization = p.imagePacket.normalization;
 
-	int normalizationW = p.imagePacket.normalizationW;
-	int normalizationH = p.imagePacket.normalizationH;
-	int[] normalizationX = p.imagePacket.normalizationX;
-	int[] normalizationY = p.imagePacket.normalizationY;
-	int normalizationS = p.imagePacket.normalizationS;
 	if (normalization==null)
 	{
 		appendText("NeuralNet train: normalization Array fails!\n");
@@ -275,9 +270,9 @@ if (p.canPrint)
 	appendText("4. train \n");
   }
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
@@ -294,24 +289,24 @@ if (p.canPrint)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 
 
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		// Retraining uses codes 2 and 4, while training uses 1 and 3.
 		p.abmInterface.datagenSeg(2, 1,normalization,normalizationH, normalizationW);
@@ -331,7 +326,6 @@ if ( p.canPrint)
 	appendText("3. train segement \n");
   }
 
-	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
 
@@ -389,7 +383,6 @@ if ( p.canPrint)
  private void autoSegmentation() {
 	int scaleSize = 5;
 
-	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
 	int[] normalizationX = p.imagePacket.normalizationX;
@@ -413,9 +406,9 @@ if (p.canPrint)
 	appendText("4. train \n");
   }
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	int[] normalization = p.imagePacket.normalization;
 	int normalizationW = p.imagePacket.normalizationW;
 	int normalizationH = p.imagePacket.normalizationH;
@@ -430,26 +423,26 @@ if (p.canPrint)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 
 
 	// Training codes are 1 for the full image and 3 for a segment; datagenSeg sends them to
 	// different builders.
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		p.abmInterface.datagenSeg(1, 1,normalization,normalizationH, normalizationW);
 	}
@@ -479,31 +472,31 @@ if (p.canPrint)
 		return result;
 	}
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	if (p.abmnlabmdata.iB_autoSegment==0)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 
 	
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		p.abmInterface.datagenSeg(1, 1,normalization,normalizationH, normalizationW);
 	}
@@ -529,30 +522,30 @@ if (p.canPrint)
 		return result;
 	}
 	int normalizationType;
-	int p_nn1_vType1 = 0;
-	int p_nn1_vType2 = 1;
-	int p_nn1_vType3 = 3;
+	int wholeImageType = 0;
+	int segmentType = 1;
+	int autoSegmentType = 3;
 	if (p.abmnlabmdata.iB_autoSegment==0)
 	{
 		if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==0)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==0))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else if ((p.abmnlabmdata.x00==0)&&(p.abmnlabmdata.x11==p.abmnlabmdata.xw)&&(p.abmnlabmdata.y00==0)&&(p.abmnlabmdata.y11==p.abmnlabmdata.yh))
 		{
-			normalizationType = p_nn1_vType1;
+			normalizationType = wholeImageType;
 		}
 		else
 		{
-			normalizationType = p_nn1_vType2;
+			normalizationType = segmentType;
 		}
 	}
 	else
 	{
-		normalizationType = p_nn1_vType3;
+		normalizationType = autoSegmentType;
 	}
 	
-	if (normalizationType==p_nn1_vType1)
+	if (normalizationType==wholeImageType)
 	{
 		p.abmInterface.datagenSeg(2, 1,normalization,normalizationH, normalizationW);
 	}

@@ -2,34 +2,32 @@ using Peldador.PolyApplet63;
 
 namespace Peldador.TransApplet70.NeuralNet70 {
 	//Sets ABM 'stuff'
-	class abmNeuralLayerAbmHelper
+	class abmNeuralLayerAbmHelperSeg
 	{
 		/// <summary>
-		/// This twin helper works on a plain PolyApplet63 rather than the segment locator. The code
-		/// mapping is identical, so a change to one switch must be repeated in the other.
+		/// The locator every setting below is written to. It is assigned once in the constructor
+		/// and never replaced.
 		/// </summary>
-		PolyApplet63.PolyApplet63 abm;
-		public abmNeuralLayerAbmHelper(PolyApplet63.PolyApplet63 abm1)
+		PolyApplet63_SegLocator abm;
+		public abmNeuralLayerAbmHelperSeg(PolyApplet63_SegLocator abm1)
 		   {
             this.abm = abm1;
 		 }
 		// Updates the ABM setting selected by the variable code
 		internal void updateABM(int iVariableCode,int iSetting){
-			int iType = iVariableCode;
-			int iSet = iSetting;
-			// As in the segment helper, 5, 12, 15, 16 and any unknown code leave the engine
-			// unchanged.
-			switch (iType){
-				case (4):	Com4_symmetry(iSet);		break;
-                case (6): abm.setTranslationType(iSet); break;
-                case (7): abm.setScalingType(iSet); break;
-                case (8): abm.setRotationType(iSet); break;
-                case (9): abm.setBlurring(iSet); break;
-                case (10): abm.setSensitivity(iSet); break;
-                case (11): abm.setInternalThreshold(iSet); break;
-                case (13): abm.setSegmentSize(iSet); break;
+			// Codes 5, 12, 15 and 16 are accepted and ignored. Any other unlisted code also does
+			// nothing, because there is no default branch.
+			switch (iVariableCode){
+				case (4):	Com4_symmetry(iSetting);		break;
+                case (6): abm.setTranslationType(iSetting); break;
+                case (7): abm.setScalingType(iSetting); break;
+                case (8): abm.setRotationType(iSetting); break;
+                case (9): abm.setBlurring(iSetting); break;
+                case (10): abm.setSensitivity(iSetting); break;
+                case (11): abm.setInternalThreshold(iSetting); break;
+                case (13): abm.setSegmentSize(iSetting); break;
                 //call the important method to set the type of image in ABM
-                case 14: abm.setImageType(iSet); break;
+                case 14: abm.setImageType(iSetting); break;
                 case 5:
                 case 12:
                 case 15:
@@ -37,8 +35,9 @@ namespace Peldador.TransApplet70.NeuralNet70 {
             }
 		}
 		/// <summary>
-		/// Any setting outside 0 and 3..6 falls back to translation symmetry, so a bad value still
-		/// leaves symmetry enabled.
+		/// Maps the symmetry setting: 3 is translation, 4 scaling, 5 rotation, 6 rotation plus
+		/// scaling, and 0 removes symmetry. Every other value, including 1, 2 and negatives, falls
+		/// back to translation.
 		/// </summary>
 		void Com4_symmetry(int iSetting)		{ 
 			if (iSetting==3) setSymmetryT();
@@ -49,8 +48,9 @@ namespace Peldador.TransApplet70.NeuralNet70 {
 			else setSymmetryT();
 		}
 		public void setSymmetryT(){
-            // The range covers the full W*H grid and is read from the current gd sizes, so it
-            // follows whatever representation is active at call time.
+            // The symmetry dimension always spans the whole neural grid, from index 0 to W*H-1.
+            // For a 100 x 100 grid that is 0..9999 with width 100 and height 100. It is set before
+            // the symmetry type in each of these methods.
             abm.setSymDimension(0, abm.abm.gd.neuralW * abm.abm.gd.neuralH - 1, abm.abm.gd.neuralW, abm.abm.gd.neuralH);
             abm.setSymmetry(PolyApplet63.PolyApplet63.SymxyTranslation2D);
 		}
