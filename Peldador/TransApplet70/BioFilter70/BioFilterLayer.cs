@@ -22,7 +22,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		internal MatchingEngineBF me = null;
 		internal MatchingEngineTrainingBF70 bfTraining = null;
 		internal Helper70 basic;
-		internal BioFilter a;
+		internal BioFilter owner;
 		
 		
 		
@@ -35,14 +35,14 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// given the same library and training objects held in this class, so later loads and
 		/// training through those fields are what the engine uses.
 		/// </summary>
-		public BioFilterLayerData(BioFilter a1)
+		public BioFilterLayerData(BioFilter owner1)
 		{
-			a = a1;
+			owner = owner1;
 			
-			imgLib = new ImageLibrary(a.display);
-			me = new MatchingEngineBF(a.display);
-			bfTraining = new MatchingEngineTrainingBF70(a.display);
-			basic = new Helper70(a.display);
+			imgLib = new ImageLibrary(owner.display);
+			me = new MatchingEngineBF(owner.display);
+			bfTraining = new MatchingEngineTrainingBF70(owner.display);
+			basic = new Helper70(owner.display);
 			
 			// Wiring happens after all four objects exist; the engine keeps these references
 			// rather than making its own.
@@ -74,11 +74,11 @@ namespace Peldador.TransApplet70.BioFilter70
 			}
 			if (iShowFile == 1)
 			{
-				a.appendText("BioFilter:  show output file!\n");
+				owner.appendText("BioFilter:  show output file!\n");
 			}
 			else
 			{
-				a.appendText("BioFilter: do not show output file!\n");
+				owner.appendText("BioFilter: do not show output file!\n");
 			}
 		}
 		
@@ -103,11 +103,11 @@ namespace Peldador.TransApplet70.BioFilter70
 			}
 			if (iShowScore == 1)
 			{
-				a.appendText("BioFilter:  show score!\n");
+				owner.appendText("BioFilter:  show score!\n");
 			}
 			else
 			{
-				a.appendText("BioFilter: do not show score!\n");
+				owner.appendText("BioFilter: do not show score!\n");
 			}
 		}
 		
@@ -124,7 +124,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	
 	class BioFilterLayerLow:BioFilterLayerData
 	{
-		public BioFilterLayerLow(BioFilter a1):base(a1)
+		public BioFilterLayerLow(BioFilter owner1):base(owner1)
 		{
 		}
 	}
@@ -140,7 +140,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	/// </summary>
 	class BioFilterLayer:BioFilterLayerLow
 	{
-		public BioFilterLayer(BioFilter a1):base(a1)
+		public BioFilterLayer(BioFilter owner1):base(owner1)
 		{
 		}
 		
@@ -150,7 +150,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool checkMatch(System.String match_txt)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				setText("checkMatch (string match_txt)");
 			}
@@ -183,7 +183,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public bool training(System.String a1_txt, System.String match_txt)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				setText("training ( string a1_txt, string match_txt)");
 			}
@@ -221,7 +221,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		public Results_1N findMatch11(ImageSignature70.ImageSignature sig1, ImageSignature70.ImageSignature sig2)
 		{
 			
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendText("findMatch11 ( I_SignatureGenerator sig1, I_SignatureGenerator sig2)");
 			}
@@ -244,7 +244,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public Results_1N findMatch11(System.Drawing.Bitmap left, System.Drawing.Bitmap right)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendText("findMatch11 (Bitmap left, Bitmap right)");
 			}
@@ -259,8 +259,8 @@ namespace Peldador.TransApplet70.BioFilter70
 			// A failure to build either signature gives an empty result rather than an exception.
 			try
 			{
-				sig1 = (ImageSignature70.ImageSignature) (a.signatureFilter.getSignature(left));
-				sig2 = (ImageSignature70.ImageSignature) (a.signatureFilter.getSignature(right));
+				sig1 = (ImageSignature70.ImageSignature) (owner.signatureFilter.getSignature(left));
+				sig2 = (ImageSignature70.ImageSignature) (owner.signatureFilter.getSignature(right));
 			}
 			catch
 			{
@@ -285,7 +285,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public Results_1N findMatch11(System.String path1, System.String path2)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendText("findMatch11 (string path1, string path2)");
 			}
@@ -328,7 +328,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		{
 			try
 			{
-				if (a.canPrint)
+				if (owner.canPrint)
 				{
 					appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
 				}
@@ -364,14 +364,14 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		private Results_1N findMatch1N(Bitmap keyImage, System.String localDir, System.String localFileName, System.String ID, System.String a1File, System.String b1File)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendLine("findMatch1N (Bitmap keyImage, string localDir ,string localFileName ,string ID , string a1File, string b1File)");
 			}
 			ImageSignature70.ImageSignature sig;
 			try
 			{
-				sig = (ImageSignature70.ImageSignature) (a.signatureFilter.getSignature(keyImage));
+				sig = (ImageSignature70.ImageSignature) (owner.signatureFilter.getSignature(keyImage));
 			}
 			catch
 			{
@@ -396,7 +396,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public Results_1N findMatch1N(System.String keyPath, System.String a1File, System.String b1File)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendLine("findMatch1N (string keyPath, string a1File, string b1File)");
 			}
@@ -431,7 +431,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public Results_1N findMatch1N(Bitmap keyImage, System.String a1File, System.String b1File)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendLine("findMatch1N (Bitmap keyImage, string a1File, string b1File)");
 			}
@@ -459,7 +459,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		{
 			try
 			{
-				if (a.canPrint)
+				if (owner.canPrint)
 				{
 					appendLine("findMatchNM (string a1File, string a2File, string b1File)");
 				}
@@ -484,7 +484,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		internal void  appendText(System.String s)
 		{
-			a.appendText(s);
+			owner.appendText(s);
 		}
 		
 		/// <summary>
@@ -492,12 +492,12 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		internal void  appendLine(System.String s)
 		{
-			a.appendText(s + "\n");
+			owner.appendText(s + "\n");
 		}
 		
 		internal void  setText(System.String s)
 		{
-			a.setText(s);
+			owner.setText(s);
 		}
 		#endregion
 	}
