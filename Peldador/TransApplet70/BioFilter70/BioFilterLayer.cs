@@ -515,7 +515,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	
 	/// <summary>
 	/// Public entry point. Settings are passed through to the training object or the matching
-	/// engine; matching calls go to nfLayer, which handles errors.
+	/// engine; matching calls go to bfLayer, which handles errors.
 	/// </summary>
 	public class BioFilter:I_BioFilter
 	{
@@ -523,7 +523,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		internal MessageWindow msg;
 		public ImageSignatureFilter70.ImageSignatureFilter signatureFilter;
 		
-		internal BioFilterLayer nfLayer;
+		internal BioFilterLayer bfLayer;
 		
 		
 		
@@ -544,7 +544,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		
 		/// <summary>
-		/// display and msg are set before nfLayer is built, because the layer constructor reads
+		/// display and msg are set before bfLayer is built, because the layer constructor reads
 		/// display from this object.
 		/// </summary>
 		public BioFilter(ImageSignatureFilter70.ImageSignatureFilter signatureFilter1, RichTextBox display1)
@@ -552,7 +552,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			signatureFilter = signatureFilter1;
 			display = display1;
 			msg = new MessageWindow(display);
-			nfLayer = new BioFilterLayer(this);
+			bfLayer = new BioFilterLayer(this);
 		}
 		
 		
@@ -599,7 +599,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioFilter()
 		{
-			return nfLayer.bfTraining.getBioFilter();
+			return bfLayer.bfTraining.getBioFilter();
 		}
 		
 		
@@ -613,19 +613,19 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilter(int x)
 		{
-			nfLayer.bfTraining.setBioFilter(x);
+			bfLayer.bfTraining.setBioFilter(x);
 		}
 		
 		
 		public void  setBioFilterMode(int x)
 		{
-			nfLayer.bfTraining.setBioFilterMode(x);
+			bfLayer.bfTraining.setBioFilterMode(x);
 		}
 		
 		
 		public int getBioFilterMode()
 		{
-			return nfLayer.bfTraining.getBioFilterMode();
+			return bfLayer.bfTraining.getBioFilterMode();
 		}
 		
 		
@@ -636,7 +636,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool test()
 		{
-			return nfLayer.test();
+			return bfLayer.test();
 		}
 		
 		
@@ -647,13 +647,13 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilterFaultScale(int x)
 		{
-			nfLayer.bfTraining.setBioFilterFaultScale(x);
+			bfLayer.bfTraining.setBioFilterFaultScale(x);
 		}
 		
 		
 		public int getBioFilterFaultScale()
 		{
-			return nfLayer.bfTraining.getBioFilterFaultScale();
+			return bfLayer.bfTraining.getBioFilterFaultScale();
 		}
 		
 		
@@ -672,7 +672,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public void  setBioOutputType(int x)
 		{
-			nfLayer.me.setNeuralOutputType(x);
+			bfLayer.me.setNeuralOutputType(x);
 		}
 		
 		
@@ -685,7 +685,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioOutputType()
 		{
-			return nfLayer.me.getNeuralOutputType();
+			return bfLayer.me.getNeuralOutputType();
 		}
 		
 		
@@ -696,7 +696,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setThreshold(int x)
 		{
-			nfLayer.me.setThreshold(x);
+			bfLayer.me.setThreshold(x);
 		}
 		
 		
@@ -709,7 +709,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getThreshold()
 		{
-			return nfLayer.me.getThreshold();
+			return bfLayer.me.getThreshold();
 		}
 		
 		
@@ -722,7 +722,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setSensitivity(int x)
 		{
-			nfLayer.me.setSensitivity(x);
+			bfLayer.me.setSensitivity(x);
 		}
 		
 		
@@ -737,7 +737,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getSensitivity()
 		{
-			return nfLayer.me.getSensitivity();
+			return bfLayer.me.getSensitivity();
 		}
 		
 		
@@ -752,7 +752,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBlurring(int x)
 		{
-			nfLayer.me.setBlurring(x);
+			bfLayer.me.setBlurring(x);
 		}
 		
 		
@@ -766,7 +766,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBlurring()
 		{
-			return nfLayer.me.getBlurring();
+			return bfLayer.me.getBlurring();
 		}
 		
 		
@@ -778,7 +778,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setUseRelativeScore(int x)
 		{
-			nfLayer.me.setUseRelativeScore(x);
+			bfLayer.me.setUseRelativeScore(x);
 		}
 		
 		
@@ -793,7 +793,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getUseRelativeScore()
 		{
-			return nfLayer.me.getUseRelativeScore();
+			return bfLayer.me.getUseRelativeScore();
 		}
 		
 		
@@ -806,7 +806,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilterShowFile(int x)
 		{
-			nfLayer.setBioFilterShowFile(x);
+			bfLayer.setBioFilterShowFile(x);
 		}
 		
 		
@@ -815,7 +815,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioFilterShowFile()
 		{
-			return nfLayer.getBioFilterShowFile();
+			return bfLayer.getBioFilterShowFile();
 		}
 		
 		
@@ -828,7 +828,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilterShowScore(int x)
 		{
-			nfLayer.setBioFilterShowScore(x);
+			bfLayer.setBioFilterShowScore(x);
 		}
 		
 		
@@ -837,7 +837,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioFilterShowScore()
 		{
-			return nfLayer.getBioFilterShowScore();
+			return bfLayer.getBioFilterShowScore();
 		}
 		
 		
@@ -861,12 +861,12 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("training ( string a1_txt, string match_txt)");
 			}
-			return nfLayer.training(a1_txt, match_txt);
+			return bfLayer.training(a1_txt, match_txt);
 		}
 		
 		public MatchingEngineTrainingBF70 getBT()
 		{
-			return nfLayer.getBT();
+			return bfLayer.getBT();
 		}
 		
 		
@@ -879,7 +879,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool isTrained()
 		{
-			return nfLayer.bfTraining.isTrained();
+			return bfLayer.bfTraining.isTrained();
 		}
 		
 		
@@ -911,7 +911,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatch11 ( I_SignatureGenerator sig1, I_SignatureGenerator sig2)");
 			}
-			return nfLayer.findMatch11(sig1, sig2);
+			return bfLayer.findMatch11(sig1, sig2);
 		}
 		
 		
@@ -929,7 +929,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatch11 (Bitmap left, Bitmap right)");
 			}
-			return nfLayer.findMatch11(left, right);
+			return bfLayer.findMatch11(left, right);
 		}
 		
 		
@@ -946,12 +946,12 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatch11 (string path1, string path2)");
 			}
-			return nfLayer.findMatch11(path1, path2);
+			return bfLayer.findMatch11(path1, path2);
 		}
 		#endregion
 		public Results_1N findMatch1N(ImageSignature70.ImageSignature sig, System.String a1File, System.String b1File)
 		{
-			return nfLayer.findMatch1N(sig, a1File, b1File);
+			return bfLayer.findMatch1N(sig, a1File, b1File);
 		}
 		
 		
@@ -963,12 +963,12 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public Results_1N findMatch1N(System.String keyPath, System.String a1File, System.String b1File)
 		{
-			return nfLayer.findMatch1N(keyPath, a1File, b1File);
+			return bfLayer.findMatch1N(keyPath, a1File, b1File);
 		}
 		
 		public Results_1N findMatch1N(System.Drawing.Bitmap keyImage, System.String a1File, System.String b1File)
 		{
-			return nfLayer.findMatch1N(keyImage, a1File, b1File);
+			return bfLayer.findMatch1N(keyImage, a1File, b1File);
 		}
 		
 		
@@ -1015,7 +1015,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatchNM (string a1File, string a2File, string b1File)");
 			}
-			return nfLayer.findMatchNM(a1File, a2File, b1File);
+			return bfLayer.findMatchNM(a1File, a2File, b1File);
 		}
 		#endregion
 		
@@ -1044,7 +1044,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterM(int M)
 		{
-			return nfLayer.bfTraining.setParameterM(M);
+			return bfLayer.bfTraining.setParameterM(M);
 		}
 		
 		
@@ -1063,7 +1063,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterRadius(int[] bound)
 		{
-			return nfLayer.bfTraining.setParameterRadius(bound);
+			return bfLayer.bfTraining.setParameterRadius(bound);
 		}
 		
 		
@@ -1088,7 +1088,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterRelativeRadius(int[] bound_percent)
 		{
-			return nfLayer.bfTraining.setParameterRelativeRadius(bound_percent);
+			return bfLayer.bfTraining.setParameterRelativeRadius(bound_percent);
 		}
 		
 		
@@ -1115,7 +1115,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterType(int[] bound_type)
 		{
-			return nfLayer.bfTraining.setParameterType(bound_type);
+			return bfLayer.bfTraining.setParameterType(bound_type);
 		}
 		
 		
@@ -1135,7 +1135,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setIsTrained(bool trainFlag)
 		{
-			return nfLayer.bfTraining.setIsTrained(trainFlag);
+			return bfLayer.bfTraining.setIsTrained(trainFlag);
 		}
 		#endregion
 		
