@@ -259,16 +259,15 @@ namespace Peldador.TransApplet70.BioFilter70
 			// A failure to build either signature gives an empty result rather than an exception.
 			try
 			{
-				sig1 = (ImageSignature70.ImageSignature) (owner.signatureFilter.getSignature(left));
-				sig2 = (ImageSignature70.ImageSignature) (owner.signatureFilter.getSignature(right));
+				sig1 = owner.signatureFilter.getSignature(left);
+				sig2 = owner.signatureFilter.getSignature(right);
 			}
 			catch
 			{
 				appendText("Invalid input image paths!\n");
 				return new Results_1N();
 			}
-			Results_1N res = findMatch11(sig1, sig2);
-			return res;
+			return findMatch11(sig1, sig2);
 		}
 		
 		
@@ -301,9 +300,6 @@ namespace Peldador.TransApplet70.BioFilter70
 				appendText("Invalid input image paths!\n");
 				return new Results_1N();
 			}
-			string path = basic.getDirectory(path2);
-			string leftFile = basic.getFileName(path2);
-			string leftID = basic.getIDFromFileName(leftFile);
 			using (left)
 			using (right)
 			{
@@ -371,7 +367,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			ImageSignature70.ImageSignature sig;
 			try
 			{
-				sig = (ImageSignature70.ImageSignature) (owner.signatureFilter.getSignature(keyImage));
+				sig = owner.signatureFilter.getSignature(keyImage);
 			}
 			catch
 			{
@@ -1176,7 +1172,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		Results_1N findMatch11(System.String path1, System.String path2);
 		Results_1N findMatch11(Bitmap left, Bitmap right);
 		Results_1N findMatch1N(ImageSignature70.ImageSignature sig, System.String a1File, System.String b1File);
-		Results_1N findMatch1N(System.String keyuPath, System.String a1File, System.String b1File);
+		Results_1N findMatch1N(System.String keyPath, System.String a1File, System.String b1File);
 		Results_1N findMatch1N(Bitmap keyImage, System.String a1File, System.String b1File);
 		bool findMatchNN(System.String a1File, System.String b1File);
 		bool findMatchNM(System.String a1File, System.String a2File, System.String b1File);
