@@ -195,15 +195,15 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
         public bool save(String s, int i1, int i2, StringBuilder sb)
         {
         	try {
-            	using (System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(s, false)) {
+            	using (System.IO.StreamWriter writer = new System.IO.StreamWriter(s, false)) {
             
             	// 0x0D is carriage return, so each header line ends in CR LF.
-            	char zero = (char) 0x0D;
+            	char cr = (char) 0x0D;
             	// The header is two lines: the record count, then i2 + 2; with a filter size of 10
             	// the layer passes 15 and 17 is written.
-            	String tag = "" + i1 + zero + '\n' + (i2 + 2) + zero + '\n';
+            	String tag = "" + i1 + cr + '\n' + (i2 + 2) + cr + '\n';
             
-            	out_Renamed.Write(tag+sb.ToString());
+            	writer.Write(tag+sb.ToString());
             	}
         	}catch (Exception){ appendText("Cannot write to file: " + s + "\n");return false;}
 			return true;
@@ -214,8 +214,8 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
         {
         	try
 			{
-            	using (System.IO.StreamWriter out_Renamed = new System.IO.StreamWriter(sFile, false)) {
-            	out_Renamed.Write(sOutput);            
+            	using (System.IO.StreamWriter writer = new System.IO.StreamWriter(sFile, false)) {
+            	writer.Write(sOutput);            
             	}
         	}
         	catch (Exception){ appendText("Cannot write to file: " + sFile + "\n");return false;}
@@ -237,8 +237,8 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
         public bool setup(ref System.IO.StreamReader input,String sFileName)
         {
         	try {
-            	System.IO.FileInfo in_Renamed = new System.IO.FileInfo(sFileName);
-            	input = in_Renamed.OpenText();
+            	System.IO.FileInfo fileInfo = new System.IO.FileInfo(sFileName);
+            	input = fileInfo.OpenText();
         	}
 			catch (Exception){appendText("Cannot Open File: " + sFileName + "\n");return false;}
 			return true;
