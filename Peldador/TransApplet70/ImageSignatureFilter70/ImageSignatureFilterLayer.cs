@@ -201,8 +201,7 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
             for(int i=0;i<len;i++)
             {
                 String localPath = imageAbsolutePath[i];
-                String path, fileN,id;
-                path = basic.getDirectory(localPath);
+                String fileN,id;
                 fileN = basic.getFileName(localPath);
                 id = basic.getIDFromFileName(fileN);
                 tempIDs[i] = id;
@@ -262,21 +261,14 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
 		//SEGMENTATION   for xyWH library     
         public bool getSegmentLibrary(String[] imageAbsolutePath, String[] IDs, int[] xs, int[] ys, int[] ws, int[] hs, String fileName)
         {
-            String[] localList = imageAbsolutePath;
             // IDs and the four coordinate arrays must be at least as long as the path list; they
             // are indexed by the same position.
-            if(localList==null) {return false;}
-
-            String[] blocksID=IDs;
-            int[] blocksX = xs;
-            int[] blocksY = ys;
-            int[] blocksW = ws;
-            int[] blocksH = hs;
+            if(imageAbsolutePath==null) {return false;}
 
             //tested
-            if (canPrint) print_Segmented(localList, blocksID, blocksX, blocksY, blocksW, blocksH);
+            if (canPrint) print_Segmented(imageAbsolutePath, IDs, xs, ys, ws, hs);
 
-            bool ok = this.saveSignature_1_N_Segmented(localList, blocksID, blocksX, blocksY, blocksW, blocksH);
+            bool ok = this.saveSignature_1_N_Segmented(imageAbsolutePath, IDs, xs, ys, ws, hs);
             if(!ok) return false;
            
             
@@ -315,11 +307,11 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
             localListSaved = 0;
         }//end method
 
-        public void searchPaging(int tempi)
+        public void searchPaging(int i)
         {  
             // Every tenth image (i = 9, 19, 29...) clears the message window to keep its text
             // short.
-            if(paging && (tempi%10==9))
+            if(paging && (i%10==9))
             {
                 owner.msg.setText("Scanning ...\n");
             }
@@ -341,8 +333,6 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
 
             localListLength = localList.Length;
         
-            String s="";
-        
             ImageSignature70.ImageSignature mSig;
             for (int i = 0; i < localListLength; i++)
             {
@@ -363,10 +353,9 @@ namespace Peldador.TransApplet70.ImageSignatureFilter70
                     // no line but the loop continues.
                     if (mSig.getStatus() > 0)
                     {
-                        s = mSig.toString();
                         // Each signature ends with CR LF, the same line ending as the header
                         // written by save.
-                        sb.Append(s + '\r' + '\n');
+                        sb.Append(mSig.toString() + '\r' + '\n');
                         localListSaved++;
                     }//end if.
             }//end for each file.
