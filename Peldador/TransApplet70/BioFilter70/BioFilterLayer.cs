@@ -22,7 +22,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		internal MatchingEngineBF me = null;
 		internal MatchingEngineTrainingBF70 bfTraining = null;
 		internal Helper70 basic;
-		internal BioFilter a;
+		internal BioFilter owner;
 		
 		
 		
@@ -35,14 +35,14 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// given the same library and training objects held in this class, so later loads and
 		/// training through those fields are what the engine uses.
 		/// </summary>
-		public BioFilterLayerData(BioFilter a1)
+		public BioFilterLayerData(BioFilter owner1)
 		{
-			a = a1;
+			owner = owner1;
 			
-			imgLib = new ImageLibrary(a.display);
-			me = new MatchingEngineBF(a.display);
-			bfTraining = new MatchingEngineTrainingBF70(a.display);
-			basic = new Helper70(a.display);
+			imgLib = new ImageLibrary(owner.display);
+			me = new MatchingEngineBF(owner.display);
+			bfTraining = new MatchingEngineTrainingBF70(owner.display);
+			basic = new Helper70(owner.display);
 			
 			// Wiring happens after all four objects exist; the engine keeps these references
 			// rather than making its own.
@@ -74,11 +74,11 @@ namespace Peldador.TransApplet70.BioFilter70
 			}
 			if (iShowFile == 1)
 			{
-				a.appendText("BioFilter:  show output file!\n");
+				owner.appendText("BioFilter:  show output file!\n");
 			}
 			else
 			{
-				a.appendText("BioFilter: do not show output file!\n");
+				owner.appendText("BioFilter: do not show output file!\n");
 			}
 		}
 		
@@ -103,11 +103,11 @@ namespace Peldador.TransApplet70.BioFilter70
 			}
 			if (iShowScore == 1)
 			{
-				a.appendText("BioFilter:  show score!\n");
+				owner.appendText("BioFilter:  show score!\n");
 			}
 			else
 			{
-				a.appendText("BioFilter: do not show score!\n");
+				owner.appendText("BioFilter: do not show score!\n");
 			}
 		}
 		
@@ -124,7 +124,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	
 	class BioFilterLayerLow:BioFilterLayerData
 	{
-		public BioFilterLayerLow(BioFilter a1):base(a1)
+		public BioFilterLayerLow(BioFilter owner1):base(owner1)
 		{
 		}
 	}
@@ -140,7 +140,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	/// </summary>
 	class BioFilterLayer:BioFilterLayerLow
 	{
-		public BioFilterLayer(BioFilter a1):base(a1)
+		public BioFilterLayer(BioFilter owner1):base(owner1)
 		{
 		}
 		
@@ -150,7 +150,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool checkMatch(System.String match_txt)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				setText("checkMatch (string match_txt)");
 			}
@@ -183,7 +183,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public bool training(System.String a1_txt, System.String match_txt)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				setText("training ( string a1_txt, string match_txt)");
 			}
@@ -221,7 +221,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		public Results_1N findMatch11(ImageSignature70.ImageSignature sig1, ImageSignature70.ImageSignature sig2)
 		{
 			
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendText("findMatch11 ( I_SignatureGenerator sig1, I_SignatureGenerator sig2)");
 			}
@@ -244,7 +244,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public Results_1N findMatch11(System.Drawing.Bitmap left, System.Drawing.Bitmap right)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendText("findMatch11 (Bitmap left, Bitmap right)");
 			}
@@ -259,16 +259,15 @@ namespace Peldador.TransApplet70.BioFilter70
 			// A failure to build either signature gives an empty result rather than an exception.
 			try
 			{
-				sig1 = (ImageSignature70.ImageSignature) (a.signatureFilter.getSignature(left));
-				sig2 = (ImageSignature70.ImageSignature) (a.signatureFilter.getSignature(right));
+				sig1 = owner.signatureFilter.getSignature(left);
+				sig2 = owner.signatureFilter.getSignature(right);
 			}
 			catch
 			{
 				appendText("Invalid input image paths!\n");
 				return new Results_1N();
 			}
-			Results_1N res = findMatch11(sig1, sig2);
-			return res;
+			return findMatch11(sig1, sig2);
 		}
 		
 		
@@ -285,7 +284,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public Results_1N findMatch11(System.String path1, System.String path2)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendText("findMatch11 (string path1, string path2)");
 			}
@@ -301,9 +300,6 @@ namespace Peldador.TransApplet70.BioFilter70
 				appendText("Invalid input image paths!\n");
 				return new Results_1N();
 			}
-			string path = basic.getDirectory(path2);
-			string leftFile = basic.getFileName(path2);
-			string leftID = basic.getIDFromFileName(leftFile);
 			using (left)
 			using (right)
 			{
@@ -328,7 +324,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		{
 			try
 			{
-				if (a.canPrint)
+				if (owner.canPrint)
 				{
 					appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
 				}
@@ -364,14 +360,14 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		private Results_1N findMatch1N(Bitmap keyImage, System.String localDir, System.String localFileName, System.String ID, System.String a1File, System.String b1File)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendLine("findMatch1N (Bitmap keyImage, string localDir ,string localFileName ,string ID , string a1File, string b1File)");
 			}
 			ImageSignature70.ImageSignature sig;
 			try
 			{
-				sig = (ImageSignature70.ImageSignature) (a.signatureFilter.getSignature(keyImage));
+				sig = owner.signatureFilter.getSignature(keyImage);
 			}
 			catch
 			{
@@ -396,7 +392,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public Results_1N findMatch1N(System.String keyPath, System.String a1File, System.String b1File)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendLine("findMatch1N (string keyPath, string a1File, string b1File)");
 			}
@@ -431,7 +427,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public Results_1N findMatch1N(Bitmap keyImage, System.String a1File, System.String b1File)
 		{
-			if (a.canPrint)
+			if (owner.canPrint)
 			{
 				appendLine("findMatch1N (Bitmap keyImage, string a1File, string b1File)");
 			}
@@ -459,7 +455,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		{
 			try
 			{
-				if (a.canPrint)
+				if (owner.canPrint)
 				{
 					appendLine("findMatchNM (string a1File, string a2File, string b1File)");
 				}
@@ -484,7 +480,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		internal void  appendText(System.String s)
 		{
-			a.appendText(s);
+			owner.appendText(s);
 		}
 		
 		/// <summary>
@@ -492,12 +488,12 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		internal void  appendLine(System.String s)
 		{
-			a.appendText(s + "\n");
+			owner.appendText(s + "\n");
 		}
 		
 		internal void  setText(System.String s)
 		{
-			a.setText(s);
+			owner.setText(s);
 		}
 		#endregion
 	}
@@ -515,7 +511,7 @@ namespace Peldador.TransApplet70.BioFilter70
 	
 	/// <summary>
 	/// Public entry point. Settings are passed through to the training object or the matching
-	/// engine; matching calls go to nfLayer, which handles errors.
+	/// engine; matching calls go to bfLayer, which handles errors.
 	/// </summary>
 	public class BioFilter:I_BioFilter
 	{
@@ -523,7 +519,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		internal MessageWindow msg;
 		public ImageSignatureFilter70.ImageSignatureFilter signatureFilter;
 		
-		internal BioFilterLayer nfLayer;
+		internal BioFilterLayer bfLayer;
 		
 		
 		
@@ -544,7 +540,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		
 		/// <summary>
-		/// display and msg are set before nfLayer is built, because the layer constructor reads
+		/// display and msg are set before bfLayer is built, because the layer constructor reads
 		/// display from this object.
 		/// </summary>
 		public BioFilter(ImageSignatureFilter70.ImageSignatureFilter signatureFilter1, RichTextBox display1)
@@ -552,7 +548,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			signatureFilter = signatureFilter1;
 			display = display1;
 			msg = new MessageWindow(display);
-			nfLayer = new BioFilterLayer(this);
+			bfLayer = new BioFilterLayer(this);
 		}
 		
 		
@@ -599,7 +595,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioFilter()
 		{
-			return nfLayer.bfTraining.getBioFilter();
+			return bfLayer.bfTraining.getBioFilter();
 		}
 		
 		
@@ -613,19 +609,19 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilter(int x)
 		{
-			nfLayer.bfTraining.setBioFilter(x);
+			bfLayer.bfTraining.setBioFilter(x);
 		}
 		
 		
 		public void  setBioFilterMode(int x)
 		{
-			nfLayer.bfTraining.setBioFilterMode(x);
+			bfLayer.bfTraining.setBioFilterMode(x);
 		}
 		
 		
 		public int getBioFilterMode()
 		{
-			return nfLayer.bfTraining.getBioFilterMode();
+			return bfLayer.bfTraining.getBioFilterMode();
 		}
 		
 		
@@ -636,7 +632,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool test()
 		{
-			return nfLayer.test();
+			return bfLayer.test();
 		}
 		
 		
@@ -647,13 +643,13 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilterFaultScale(int x)
 		{
-			nfLayer.bfTraining.setBioFilterFaultScale(x);
+			bfLayer.bfTraining.setBioFilterFaultScale(x);
 		}
 		
 		
 		public int getBioFilterFaultScale()
 		{
-			return nfLayer.bfTraining.getBioFilterFaultScale();
+			return bfLayer.bfTraining.getBioFilterFaultScale();
 		}
 		
 		
@@ -672,7 +668,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		/// </summary>
 		public void  setBioOutputType(int x)
 		{
-			nfLayer.me.setNeuralOutputType(x);
+			bfLayer.me.setNeuralOutputType(x);
 		}
 		
 		
@@ -685,7 +681,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioOutputType()
 		{
-			return nfLayer.me.getNeuralOutputType();
+			return bfLayer.me.getNeuralOutputType();
 		}
 		
 		
@@ -696,7 +692,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setThreshold(int x)
 		{
-			nfLayer.me.setThreshold(x);
+			bfLayer.me.setThreshold(x);
 		}
 		
 		
@@ -709,7 +705,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getThreshold()
 		{
-			return nfLayer.me.getThreshold();
+			return bfLayer.me.getThreshold();
 		}
 		
 		
@@ -722,7 +718,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setSensitivity(int x)
 		{
-			nfLayer.me.setSensitivity(x);
+			bfLayer.me.setSensitivity(x);
 		}
 		
 		
@@ -737,7 +733,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getSensitivity()
 		{
-			return nfLayer.me.getSensitivity();
+			return bfLayer.me.getSensitivity();
 		}
 		
 		
@@ -752,7 +748,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBlurring(int x)
 		{
-			nfLayer.me.setBlurring(x);
+			bfLayer.me.setBlurring(x);
 		}
 		
 		
@@ -766,7 +762,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBlurring()
 		{
-			return nfLayer.me.getBlurring();
+			return bfLayer.me.getBlurring();
 		}
 		
 		
@@ -778,7 +774,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setUseRelativeScore(int x)
 		{
-			nfLayer.me.setUseRelativeScore(x);
+			bfLayer.me.setUseRelativeScore(x);
 		}
 		
 		
@@ -793,7 +789,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getUseRelativeScore()
 		{
-			return nfLayer.me.getUseRelativeScore();
+			return bfLayer.me.getUseRelativeScore();
 		}
 		
 		
@@ -806,7 +802,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilterShowFile(int x)
 		{
-			nfLayer.setBioFilterShowFile(x);
+			bfLayer.setBioFilterShowFile(x);
 		}
 		
 		
@@ -815,7 +811,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioFilterShowFile()
 		{
-			return nfLayer.getBioFilterShowFile();
+			return bfLayer.getBioFilterShowFile();
 		}
 		
 		
@@ -828,7 +824,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public void  setBioFilterShowScore(int x)
 		{
-			nfLayer.setBioFilterShowScore(x);
+			bfLayer.setBioFilterShowScore(x);
 		}
 		
 		
@@ -837,7 +833,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public int getBioFilterShowScore()
 		{
-			return nfLayer.getBioFilterShowScore();
+			return bfLayer.getBioFilterShowScore();
 		}
 		
 		
@@ -861,12 +857,12 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("training ( string a1_txt, string match_txt)");
 			}
-			return nfLayer.training(a1_txt, match_txt);
+			return bfLayer.training(a1_txt, match_txt);
 		}
 		
 		public MatchingEngineTrainingBF70 getBT()
 		{
-			return nfLayer.getBT();
+			return bfLayer.getBT();
 		}
 		
 		
@@ -879,7 +875,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool isTrained()
 		{
-			return nfLayer.bfTraining.isTrained();
+			return bfLayer.bfTraining.isTrained();
 		}
 		
 		
@@ -911,7 +907,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatch11 ( I_SignatureGenerator sig1, I_SignatureGenerator sig2)");
 			}
-			return nfLayer.findMatch11(sig1, sig2);
+			return bfLayer.findMatch11(sig1, sig2);
 		}
 		
 		
@@ -929,7 +925,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatch11 (Bitmap left, Bitmap right)");
 			}
-			return nfLayer.findMatch11(left, right);
+			return bfLayer.findMatch11(left, right);
 		}
 		
 		
@@ -946,12 +942,12 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatch11 (string path1, string path2)");
 			}
-			return nfLayer.findMatch11(path1, path2);
+			return bfLayer.findMatch11(path1, path2);
 		}
 		#endregion
 		public Results_1N findMatch1N(ImageSignature70.ImageSignature sig, System.String a1File, System.String b1File)
 		{
-			return nfLayer.findMatch1N(sig, a1File, b1File);
+			return bfLayer.findMatch1N(sig, a1File, b1File);
 		}
 		
 		
@@ -963,12 +959,12 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public Results_1N findMatch1N(System.String keyPath, System.String a1File, System.String b1File)
 		{
-			return nfLayer.findMatch1N(keyPath, a1File, b1File);
+			return bfLayer.findMatch1N(keyPath, a1File, b1File);
 		}
 		
 		public Results_1N findMatch1N(System.Drawing.Bitmap keyImage, System.String a1File, System.String b1File)
 		{
-			return nfLayer.findMatch1N(keyImage, a1File, b1File);
+			return bfLayer.findMatch1N(keyImage, a1File, b1File);
 		}
 		
 		
@@ -1015,7 +1011,7 @@ namespace Peldador.TransApplet70.BioFilter70
 			{
 				setText("findMatchNM (string a1File, string a2File, string b1File)");
 			}
-			return nfLayer.findMatchNM(a1File, a2File, b1File);
+			return bfLayer.findMatchNM(a1File, a2File, b1File);
 		}
 		#endregion
 		
@@ -1044,7 +1040,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterM(int M)
 		{
-			return nfLayer.bfTraining.setParameterM(M);
+			return bfLayer.bfTraining.setParameterM(M);
 		}
 		
 		
@@ -1063,7 +1059,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterRadius(int[] bound)
 		{
-			return nfLayer.bfTraining.setParameterRadius(bound);
+			return bfLayer.bfTraining.setParameterRadius(bound);
 		}
 		
 		
@@ -1088,7 +1084,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterRelativeRadius(int[] bound_percent)
 		{
-			return nfLayer.bfTraining.setParameterRelativeRadius(bound_percent);
+			return bfLayer.bfTraining.setParameterRelativeRadius(bound_percent);
 		}
 		
 		
@@ -1115,7 +1111,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setParameterType(int[] bound_type)
 		{
-			return nfLayer.bfTraining.setParameterType(bound_type);
+			return bfLayer.bfTraining.setParameterType(bound_type);
 		}
 		
 		
@@ -1135,7 +1131,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		
 		public bool setIsTrained(bool trainFlag)
 		{
-			return nfLayer.bfTraining.setIsTrained(trainFlag);
+			return bfLayer.bfTraining.setIsTrained(trainFlag);
 		}
 		#endregion
 		
@@ -1176,7 +1172,7 @@ namespace Peldador.TransApplet70.BioFilter70
 		Results_1N findMatch11(System.String path1, System.String path2);
 		Results_1N findMatch11(Bitmap left, Bitmap right);
 		Results_1N findMatch1N(ImageSignature70.ImageSignature sig, System.String a1File, System.String b1File);
-		Results_1N findMatch1N(System.String keyuPath, System.String a1File, System.String b1File);
+		Results_1N findMatch1N(System.String keyPath, System.String a1File, System.String b1File);
 		Results_1N findMatch1N(Bitmap keyImage, System.String a1File, System.String b1File);
 		bool findMatchNN(System.String a1File, System.String b1File);
 		bool findMatchNM(System.String a1File, System.String a2File, System.String b1File);
