@@ -68,7 +68,7 @@ namespace Peldador.VideoFinder70
 			this.libraryMenu.DropDownItems.Add("Print key library", null, new EventHandler(this.printLibKey_Click));
 
 			this.matchMenu.DropDownItems.Add("Match key", null, new EventHandler(this.match_Click));
-			this.matchMenu.DropDownItems.Add("First result", null, new EventHandler(this.button13_Click));
+			this.matchMenu.DropDownItems.Add("First result", null, new EventHandler(this.firstResult_Click));
 			this.matchMenu.DropDownItems.Add("Next result", null, new EventHandler(this.nextResult_Click));
 			this.matchMenu.DropDownItems.Add("Previous result", null, new EventHandler(this.previousResult_Click));
 			this.matchMenu.DropDownItems.Add("Play result", null, new EventHandler(this.playResult_Click));
@@ -99,9 +99,9 @@ namespace Peldador.VideoFinder70
 			this.buttonSourceSignature = newButton("Source Signat.", 10, 62, this.sourceSignature_Click);
 			this.buttonLoadLib = newButton("Load Library", 110, 62, this.loadLib_Click);
 			this.buttonMatch = newButton("Match", 210, 62, this.match_Click);
-			// button13 shows the first result; the matching job clicks it, so it stays visible and
-			// enabled.
-			this.button13 = newButton("First Result", 310, 62, this.button13_Click);
+			// buttonFirstResult shows the first result; the matching job clicks it, so it stays visible
+			// and enabled.
+			this.buttonFirstResult = newButton("First Result", 310, 62, this.firstResult_Click);
 			this.buttonNextResult = newButton("Next Result", 410, 62, this.nextResult_Click);
 			this.buttonPreviousResult = newButton("Prev. Result", 510, 62, this.previousResult_Click);
 			this.buttonPlayResult = newButton("Play Result", 610, 62, this.playResult_Click);
@@ -184,7 +184,7 @@ namespace Peldador.VideoFinder70
 				this.buttonKey, this.buttonPlayKey, this.buttonStopKey, this.buttonKeySignature,
 				this.buttonSource, this.buttonFirstSource, this.buttonNextSource, this.buttonPreviousSource,
 				this.buttonPlaySource, this.buttonStopSource,
-				this.buttonSourceSignature, this.buttonLoadLib, this.buttonMatch, this.button13,
+				this.buttonSourceSignature, this.buttonLoadLib, this.buttonMatch, this.buttonFirstResult,
 				this.buttonNextResult, this.buttonPreviousResult, this.buttonPlayResult, this.buttonStopResult,
 				this.buttonBatch, this.label4, this.numericUpDown1,
 				this.label1, this.label2, this.label3, this.pictureView1, this.pictureView2, this.pictureView3,
@@ -252,7 +252,7 @@ namespace Peldador.VideoFinder70
 		public Button buttonSourceSignature;
 		public Button buttonLoadLib;
 		public Button buttonMatch;
-		public Button button13;
+		public Button buttonFirstResult;
 		public Button buttonNextResult;
 		public Button buttonPreviousResult;
 		public Button buttonPlayResult;

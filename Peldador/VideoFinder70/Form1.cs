@@ -394,7 +394,7 @@ namespace Peldador.VideoFinder70
 			startWorker(new ThreadMatching(this).start);
 		}
 
-		private void button13_Click(object sender, EventArgs e)
+		private void firstResult_Click(object sender, EventArgs e)
 		{
 			gui.Button_First_Results(true);
 		}

@@ -47,7 +47,7 @@ namespace Peldador.VideoFinder70
                     f.gui.setListsOutput();
 
                     // Runs only after the results have been written to the output lists.
-                    f.button13.PerformClick();
+                    f.buttonFirstResult.PerformClick();
 
                 }
             }

@@ -318,7 +318,7 @@ namespace VideoFinder70.Tests
 				Assert.NotEmpty(rows);
 				Assert.Equal("A", rows[0].Split('\t')[4]);
 				Assert.Equal("A.avi", f.gui.outputImageName[0]);
-				// The worker clicked button13: the first result is shown.
+				// The worker clicked buttonFirstResult: the first result is shown.
 				Assert.Equal("A.avi", f.gui.theName_Result);
 				Assert.NotNull(f.pictureBox3.Image);
 				Assert.Contains("Score: ", f.richTextBox1.Text);
@@ -444,7 +444,7 @@ namespace VideoFinder70.Tests
 				// Key signatures exist in key.txt, but no search library is loaded.
 				runWorker(f, f.buttonMatch);
 				Assert.Contains("Dynamic Library not loaded!", f.richTextBox1.Text);
-				f.button13.PerformClick();
+				f.buttonFirstResult.PerformClick();
 				Assert.Contains("No results available!", f.richTextBox1.Text);
 			}
 		}
