@@ -801,7 +801,7 @@ namespace Peldador.VideoFinder70
 			//
 			// the neural filter points to the library
 			//
-			bValue = script.neuralFilter.setLibrary((Peldador.TransApplet70.ImageLibrary70.ImageLibrary)script.imageLibrary); 
+			bValue = script.neuralFilter.setLibrary(script.imageLibrary); 
 			if ( ! bValue )
 			{
 				f.setText("Dynamic Library Assignment Fails!\n");
@@ -988,7 +988,7 @@ namespace Peldador.VideoFinder70
 			//
 			// the neural filter points to the library
 			//
-			bValue = script.neuralFilter.setLibrary((Peldador.TransApplet70.ImageLibrary70.ImageLibrary)script.imageLibrary); 
+			bValue = script.neuralFilter.setLibrary(script.imageLibrary); 
 			if ( ! bValue )
 			{
 				f.setText("Dynamic Library Assignment Fails!\n");
@@ -1257,10 +1257,10 @@ namespace Peldador.VideoFinder70
 			sbNN.Append(key);
 			// Each line ends in a carriage return and a newline, so key blocks are separated by
 			// Windows line breaks.
-			sbNN.Append("" + (char)13 + '\n');
+			sbNN.Append("\r\n");
 			string results  = script.results_1N.toStringTextFile();
 			sbNN.Append(results);
-			sbNN.Append("" + (char)13 + '\n');
+			sbNN.Append("\r\n");
 			return true;
 		}
 

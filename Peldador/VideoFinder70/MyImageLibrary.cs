@@ -75,7 +75,7 @@ namespace Peldador.VideoFinder70 {
                 // Rounds the clip length to whole seconds before splitting it, e.g. 10.4 s with
                 // Nsteps 5 gives a step of 2.0.
                 int stepNI=(int)(stepN+.5f);
-                float newStep=(float)stepNI/(float)Nsteps;
+                float newStep=(float)stepNI/Nsteps;
                 // Array capacity is one more than the number of steps across the unrounded length,
                 // e.g. 10.4 / 2 + 1 = 6 slots for t = 0, 2, 4, 6, 8, 10.
                 int newStepN=(int)(stepN/newStep+1);
@@ -115,8 +115,7 @@ namespace Peldador.VideoFinder70 {
                     // image when the first frame arrives. The new frame is handed to the box and
                     // is not disposed here.
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
                     success=
                         f.mainMenuToAPI.signature_Key_Signature(bTemp,0,0,
                         0,0);
@@ -245,8 +244,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
 
                     // new signature generation
                     success=signature_Key_Signature();
@@ -361,8 +359,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
                     success=
                         f.mainMenuToAPI.signature_Key_Signature(bTemp,
                             0,0,0,0);
@@ -468,8 +465,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
                     success=
                         f.mainMenuToAPI.signature_Key_Signature(bTemp,0,
                         0,0,0);
@@ -546,7 +542,7 @@ namespace Peldador.VideoFinder70 {
                 }
                 // An empty library is treated as a failure, so callers never get a zero-length key
                 // list.
-                N_myKeyList=(int)testList.getN();
+                N_myKeyList=testList.getN();
                 if(N_myKeyList==0) {
                     f.appendText("Key Image Library empty! \n");
                     return false;
@@ -654,7 +650,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox2.Image.Dispose();
-                    f.pictureBox2.Image=(System.Drawing.Image)bTempInitial;
+                    f.pictureBox2.Image=bTempInitial;
                     success=f.mainMenuToAPI.signature_Key_Signature(bTemp,0,0,
                     0,0);
                     if(success==false) {
@@ -858,7 +854,7 @@ namespace Peldador.VideoFinder70 {
                     }
                     f.pictureBox2.Image.Dispose();
                     f.pictureBox2.Image=null;
-                    f.pictureBox2.Image=(System.Drawing.Image)bTempInitial;
+                    f.pictureBox2.Image=bTempInitial;
                     string fileLong=f.videoSource.getVideoFile();
                     string fileDir=f.mainMenuToAPI.h70.getDirectory(fileLong);
                     string fileShort=f.mainMenuToAPI.h70.getFileName(fileLong);
@@ -979,7 +975,7 @@ namespace Peldador.VideoFinder70 {
                     f.pictureBox2.Image.Dispose();
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
-                    f.pictureBox2.Image=(System.Drawing.Image)bTempInitial;
+                    f.pictureBox2.Image=bTempInitial;
                     success=f.mainMenuToAPI.signature_Key_Signature(bTemp,0,0,
                     0,0);
                     if(success==false) {
