@@ -152,8 +152,6 @@ namespace Peldador.VideoFinder70
                             regionMatchInt[regionIndex] = this.intMatchScore[i];
                             i++;
                             regionIndex++;
-                            int x = i;
-                            int y = this.InitialElement;
                         }
                     }
                     if (this.canPrint)
@@ -246,8 +244,6 @@ namespace Peldador.VideoFinder70
                             regionMatchInt[regionIndex] = this.intMatchScore[i];
                             i++;
                             regionIndex++;
-                            int x = i;
-                            int y = this.InitialElement;
                         }
                     }
                     if (this.canPrint)
@@ -433,8 +429,6 @@ namespace Peldador.VideoFinder70
                             }
                             i++;
                             regionIndex++;
-                            int x = i;
-                            int y = this.PreprocessingElement;
                         }
                     }
                     if (this.canPrint)
