@@ -178,19 +178,19 @@ namespace Peldador.VideoFinder70
         /// </summary>
         private void freshVideoKey() 
         {
-            float number1 = f.videoKey.getSeconds_Start();
-            float number2 = f.videoKey.getSeconds_End();
-            float number3 = f.videoKey.getSeconds_Step();
-            string s4 = f.videoKey.getVideoToImagesDir();
+            float start = f.videoKey.getSeconds_Start();
+            float end = f.videoKey.getSeconds_End();
+            float step = f.videoKey.getSeconds_Step();
+            string imagesDir = f.videoKey.getVideoToImagesDir();
             f.videoKey = null;
             // The old player is unreferenced at this point, so this collection can release its
             // video resources before the replacement opens a file.
             GC.Collect();
             f.videoKey = new VideoInput80();
-            f.videoKey.setSeconds_Start(number1);
-            f.videoKey.setSeconds_End(number2);
-            f.videoKey.setSeconds_Step(number3);
-            f.videoKey.setVideoToImagesDir(s4);
+            f.videoKey.setSeconds_Start(start);
+            f.videoKey.setSeconds_End(end);
+            f.videoKey.setSeconds_Step(step);
+            f.videoKey.setVideoToImagesDir(imagesDir);
 
         }
 
@@ -633,17 +633,17 @@ namespace Peldador.VideoFinder70
         /// </summary>
         private void freshVideoSource()
         {
-            float number1 = f.videoSource.getSeconds_Start();
-            float number2 = f.videoSource.getSeconds_End();
-            float number3 = f.videoSource.getSeconds_Step();
-            string s4 = f.videoSource.getVideoToImagesDir();
+            float start = f.videoSource.getSeconds_Start();
+            float end = f.videoSource.getSeconds_End();
+            float step = f.videoSource.getSeconds_Step();
+            string imagesDir = f.videoSource.getVideoToImagesDir();
             f.videoSource = null;
             GC.Collect();
             f.videoSource = new VideoInput80("tmp1");
-            f.videoSource.setSeconds_Start(number1);
-            f.videoSource.setSeconds_End(number2);
-            f.videoSource.setSeconds_Step(number3);
-            f.videoSource.setVideoToImagesDir(s4);
+            f.videoSource.setSeconds_Start(start);
+            f.videoSource.setSeconds_End(end);
+            f.videoSource.setSeconds_Step(step);
+            f.videoSource.setVideoToImagesDir(imagesDir);
 
         }
         /// <summary>
@@ -1212,17 +1212,17 @@ namespace Peldador.VideoFinder70
         /// </summary>
         private void freshVideoResults()
         {
-            float number1 = f.videoResults.getSeconds_Start();
-            float number2 = f.videoResults.getSeconds_End();
-            float number3 = f.videoResults.getSeconds_Step();
-            string s4 = f.videoResults.getVideoToImagesDir();
+            float start = f.videoResults.getSeconds_Start();
+            float end = f.videoResults.getSeconds_End();
+            float step = f.videoResults.getSeconds_Step();
+            string imagesDir = f.videoResults.getVideoToImagesDir();
             f.videoResults = null;
             GC.Collect();
             f.videoResults = new VideoInput80("tmp2");
-            f.videoResults.setSeconds_Start(number1);
-            f.videoResults.setSeconds_End(number2);
-            f.videoResults.setSeconds_Step(number3);
-            f.videoResults.setVideoToImagesDir(s4);
+            f.videoResults.setSeconds_Start(start);
+            f.videoResults.setSeconds_End(end);
+            f.videoResults.setSeconds_Step(step);
+            f.videoResults.setVideoToImagesDir(imagesDir);
         }
 
         public bool Button_First_Results(bool printNewLine)

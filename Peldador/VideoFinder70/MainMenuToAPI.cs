@@ -611,18 +611,18 @@ namespace Peldador.VideoFinder70
 				results_Video_1_to_N.addImageName( fileName[i]  );
 				results_Video_1_to_N.addImagePath( filePath[i]  );
 
-				int ii =0;
+				int score =0;
 				try
 				{
 					// A score that is not a whole number, or a null score, is stored as 0, so for
 					// example "87.5" becomes "0".
-					ii = int.Parse(fileScore[i]);
+					score = int.Parse(fileScore[i]);
 				}
 				catch
 				{
-					ii =0;
+					score =0;
 				}
-				results_Video_1_to_N.addScore(     ii.ToString()  );
+				results_Video_1_to_N.addScore(     score.ToString()  );
 
 				results_Video_1_to_N.addX(        fileX[i]     );
 				results_Video_1_to_N.addY(        fileY[i]     );
@@ -680,16 +680,16 @@ namespace Peldador.VideoFinder70
 				results_Video_1_to_N.addImageName( fileName[i]  );
 				results_Video_1_to_N.addImagePath( filePath[i]  );
 
-				int ii =0;
+				int score =0;
 				try
 				{
-					ii = int.Parse(fileScore[i]);
+					score = int.Parse(fileScore[i]);
 				}
 				catch
 				{
-					ii =0;
+					score =0;
 				}
-				results_Video_1_to_N.addScore(     ii.ToString()  );
+				results_Video_1_to_N.addScore(     score.ToString()  );
 
 
 				results_Video_1_to_N.addX(        fileX[i]     );
@@ -1190,13 +1190,13 @@ namespace Peldador.VideoFinder70
 			string htmlFile2  = b1File.Substring(0, i) + ".html";
 
 			// write out tabulated file
-			string s1 = script.results_1N.toStringTextFile();
-			string s2 = script.results_1N.toStringHtmlFile1(key);
-			string s4 = script.results_1N.toStringHtmlFile2(key);
+			string sText = script.results_1N.toStringTextFile();
+			string sHtml1 = script.results_1N.toStringHtmlFile1(key);
+			string sHtml2 = script.results_1N.toStringHtmlFile2(key);
 
 			try
 			{
-				bValue = h70.saveFile(b1File, s1);
+				bValue = h70.saveFile(b1File, sText);
 				if (!bValue)
 				{
 					f.appendText(b1File + " creation fails!\n");
@@ -1207,9 +1207,9 @@ namespace Peldador.VideoFinder70
 
 				// The two HTML writes ignore their results, so only the text file decides the
 				// return value.
-				bValue = h70.saveFile(htmlFile1, s2);
+				bValue = h70.saveFile(htmlFile1, sHtml1);
 
-				bValue = h70.saveFile(htmlFile2, s4);
+				bValue = h70.saveFile(htmlFile2, sHtml2);
 
 			}
 			catch (Exception e) 

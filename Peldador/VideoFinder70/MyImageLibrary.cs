@@ -534,15 +534,15 @@ namespace Peldador.VideoFinder70 {
                     f.appendText("Please create key signatures!\n");
                     return false;
                 }
-                Peldador.TransApplet70.ImageLibrary70.SignatureList testList=
+                Peldador.TransApplet70.ImageLibrary70.SignatureList keyList=
                     keyLib.getList();
-                if(testList==null) {
+                if(keyList==null) {
                     f.appendText("Key Image Library fails! \n");
                     return false;
                 }
                 // An empty library is treated as a failure, so callers never get a zero-length key
                 // list.
-                N_myKeyList=testList.getN();
+                N_myKeyList=keyList.getN();
                 if(N_myKeyList==0) {
                     f.appendText("Key Image Library empty! \n");
                     return false;
@@ -557,8 +557,8 @@ namespace Peldador.VideoFinder70 {
                 int d=0;
                 // The first entry names the key video, which is reopened through the GUI. A
                 // missing file is only logged and loading continues.
-                testList.Reset();
-                abmBLBT=testList.CurrentItem();
+                keyList.Reset();
+                abmBLBT=keyList.CurrentItem();
                 success=f.gui.Button_Key(abmBLBT.getDir()+abmBLBT.getFileName());
                 if(success==true) {
                     f.appendText("API Loading File:  "
@@ -571,10 +571,10 @@ namespace Peldador.VideoFinder70 {
                         +abmBLBT.getFileName()
                         +"\n");
                 }
-                while(!testList.EndOfList()) {
+                while(!keyList.EndOfList()) {
                     myKeyList[d]=
                     new Peldador.TransApplet70.ImageSignature70.ImageSignature();
-                    abmBLBT=testList.CurrentItem();
+                    abmBLBT=keyList.CurrentItem();
                     if(abmBLBT==null) {
                         f.appendText("Key Image Signature fails! \n");
                         return false;
@@ -597,7 +597,7 @@ namespace Peldador.VideoFinder70 {
                     // Status 1 is set on every loaded signature, as the test signature below also
                     // does.
                     myKeyList[d].setStatus(1);
-                    testList.Advance();
+                    keyList.Advance();
                     d++;
                 }
                 f.appendText("Key signatures loading Completed!\n");
@@ -1042,10 +1042,10 @@ namespace Peldador.VideoFinder70 {
         /// truncated, not rounded, so float drift such as 2.9999 gives "000002_99" rather than
         /// "000003_00".
         /// </summary>
-        private String getIDNumber(float f) {
-            int fInt=(int)f;
+        private String getIDNumber(float seconds) {
+            int fInt=(int)seconds;
             // Cast truncates toward zero, so this is always 0..99 for non-negative times.
-            int @decimal=(int)(100*(f-fInt));
+            int hundredths=(int)(100*(seconds-fInt));
             string id="";
             if(fInt<10) {
                 id="00000"+fInt;
@@ -1062,10 +1062,10 @@ namespace Peldador.VideoFinder70 {
             }
             // Keeps the fraction at two digits so that 1.05 gives "_05" and cannot collide with
             // 1.5, which gives "_50".
-            if(@decimal<10) {
-                id=id+"_0"+@decimal;
+            if(hundredths<10) {
+                id=id+"_0"+hundredths;
             } else {
-                id=id+"_"+@decimal;
+                id=id+"_"+hundredths;
             }
             return id;
         }

@@ -463,30 +463,30 @@ namespace Peldador.VideoFinder70
         /// </summary>
         public int start(Results_1N theResults1) {
 
-            bool printFlag = false;
+            bool done = false;
             this.errorCode = 0;
-            printFlag = setInput(theResults1);
-            if (!printFlag)
+            done = setInput(theResults1);
+            if (!done)
             { return this.errorCode; }
 
-            printFlag = initialization();
-            if (!printFlag)
+            done = initialization();
+            if (!done)
             { return this.errorCode; }
 
-            if (!printFlag) { return this.errorCode; }
-            printFlag = preprocessing_GetDemension();
-            if (!printFlag)
+            if (!done) { return this.errorCode; }
+            done = preprocessing_GetDemension();
+            if (!done)
             { this.errorCode = 10110; return this.errorCode; }
 
 
-            printFlag = preprocessing_FillArray();
-            if (!printFlag)
+            done = preprocessing_FillArray();
+            if (!done)
             { this.errorCode = 10120; return this.errorCode; }
 
-            if (!printFlag)
+            if (!done)
             { return this.errorCode; }
-            printFlag = processing_GetDimension();
-            if (!printFlag)
+            done = processing_GetDimension();
+            if (!done)
             { this.errorCode = 10210; return this.errorCode; }
 
             return 0;
