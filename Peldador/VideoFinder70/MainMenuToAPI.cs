@@ -241,7 +241,7 @@ namespace Peldador.VideoFinder70
 		/**
 		 * Load library from where ever you place it.
 		 */
-		public bool library_loadLib(string lib1_txt)
+		public bool library_loadLib(string libFile)
 		{
 			if (script.imageLibrary == null)
 			{
@@ -251,7 +251,7 @@ namespace Peldador.VideoFinder70
 
 			try
 			{
-				bool bValue=  script.imageLibrary.load(lib1_txt);
+				bool bValue=  script.imageLibrary.load(libFile);
 				if (bValue)
 				{
 					f.appendText("Library File loaded!\n");
@@ -259,7 +259,7 @@ namespace Peldador.VideoFinder70
 				else
 				{
 					// A failed load clears the console with setText, while success appends.
-					f.setText("Library File Fail :" + lib1_txt + "!\n");
+					f.setText("Library File Fail :" + libFile + "!\n");
 					return false;
 				}
 
@@ -320,7 +320,7 @@ namespace Peldador.VideoFinder70
 		/**
 		 * Load key library from where ever you place it.
 		 */
-		public bool library_loadLibKey(string lib1_txt)
+		public bool library_loadLibKey(string libFile)
 		{
 			if (f.myLib.keyLib == null)
 			{
@@ -330,7 +330,7 @@ namespace Peldador.VideoFinder70
 
 			try
 			{
-				bool bValue=  f.myLib.keyLib.load(lib1_txt);
+				bool bValue=  f.myLib.keyLib.load(libFile);
 				if (bValue)
 				{
 					f.appendText("Key Library File loaded!\n");
@@ -352,7 +352,7 @@ namespace Peldador.VideoFinder70
 		/**
 		 * Load source library from where ever you place it.
 		 */
-		public bool library_loadLibSource(string lib1_txt)
+		public bool library_loadLibSource(string libFile)
 		{
 			if (f.myLib.sourceLib == null)
 			{
@@ -362,7 +362,7 @@ namespace Peldador.VideoFinder70
 
 			try
 			{
-				bool bValue=  f.myLib.sourceLib.load(lib1_txt);
+				bool bValue=  f.myLib.sourceLib.load(libFile);
 				if (bValue)
 				{
 					f.appendText("Source Library File loaded!\n");
@@ -385,14 +385,14 @@ namespace Peldador.VideoFinder70
 		 * Save the source library to disk.
 		 * @return true if the library is saved successfully, false if otherwise.
 		 */      
-		public bool library_backup(string lib1_txt)
+		public bool library_backup(string libFile)
 		{
 			if (script.imageLibrary == null)
 			{
 				f.appendText("Unable to find a library !\n");
 				return false;
 			}
-			bool bValue= script.imageLibrary.backup(lib1_txt);
+			bool bValue= script.imageLibrary.backup(libFile);
 			return bValue;
 		}
 
