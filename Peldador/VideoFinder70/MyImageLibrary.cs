@@ -205,7 +205,6 @@ namespace Peldador.VideoFinder70 {
                 }
                 setting.getVideoFingerprintStart();
                 float stepN=setting.getVideoFingerprintN();
-                int stepNI=(int)stepN;
 
                 float step=setting.getVideoFingerprintStep();
 
