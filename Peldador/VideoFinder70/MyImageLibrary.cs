@@ -75,7 +75,7 @@ namespace Peldador.VideoFinder70 {
                 // Rounds the clip length to whole seconds before splitting it, e.g. 10.4 s with
                 // Nsteps 5 gives a step of 2.0.
                 int stepNI=(int)(stepN+.5f);
-                float newStep=(float)stepNI/(float)Nsteps;
+                float newStep=(float)stepNI/Nsteps;
                 // Array capacity is one more than the number of steps across the unrounded length,
                 // e.g. 10.4 / 2 + 1 = 6 slots for t = 0, 2, 4, 6, 8, 10.
                 int newStepN=(int)(stepN/newStep+1);
@@ -115,8 +115,7 @@ namespace Peldador.VideoFinder70 {
                     // image when the first frame arrives. The new frame is handed to the box and
                     // is not disposed here.
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
                     success=
                         f.mainMenuToAPI.signature_Key_Signature(bTemp,0,0,
                         0,0);
@@ -206,7 +205,6 @@ namespace Peldador.VideoFinder70 {
                 }
                 setting.getVideoFingerprintStart();
                 float stepN=setting.getVideoFingerprintN();
-                int stepNI=(int)stepN;
 
                 float step=setting.getVideoFingerprintStep();
 
@@ -245,8 +243,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
 
                     // new signature generation
                     success=signature_Key_Signature();
@@ -361,8 +358,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
                     success=
                         f.mainMenuToAPI.signature_Key_Signature(bTemp,
                             0,0,0,0);
@@ -468,8 +464,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox1.Image.Dispose();
-                    f.pictureBox1.Image=
-                        (System.Drawing.Image)bTempInitial;
+                    f.pictureBox1.Image=bTempInitial;
                     success=
                         f.mainMenuToAPI.signature_Key_Signature(bTemp,0,
                         0,0,0);
@@ -538,15 +533,15 @@ namespace Peldador.VideoFinder70 {
                     f.appendText("Please create key signatures!\n");
                     return false;
                 }
-                Peldador.TransApplet70.ImageLibrary70.SignatureList testList=
+                Peldador.TransApplet70.ImageLibrary70.SignatureList keyList=
                     keyLib.getList();
-                if(testList==null) {
+                if(keyList==null) {
                     f.appendText("Key Image Library fails! \n");
                     return false;
                 }
                 // An empty library is treated as a failure, so callers never get a zero-length key
                 // list.
-                N_myKeyList=(int)testList.getN();
+                N_myKeyList=keyList.getN();
                 if(N_myKeyList==0) {
                     f.appendText("Key Image Library empty! \n");
                     return false;
@@ -561,8 +556,8 @@ namespace Peldador.VideoFinder70 {
                 int d=0;
                 // The first entry names the key video, which is reopened through the GUI. A
                 // missing file is only logged and loading continues.
-                testList.Reset();
-                abmBLBT=testList.CurrentItem();
+                keyList.Reset();
+                abmBLBT=keyList.CurrentItem();
                 success=f.gui.Button_Key(abmBLBT.getDir()+abmBLBT.getFileName());
                 if(success==true) {
                     f.appendText("API Loading File:  "
@@ -575,10 +570,10 @@ namespace Peldador.VideoFinder70 {
                         +abmBLBT.getFileName()
                         +"\n");
                 }
-                while(!testList.EndOfList()) {
+                while(!keyList.EndOfList()) {
                     myKeyList[d]=
                     new Peldador.TransApplet70.ImageSignature70.ImageSignature();
-                    abmBLBT=testList.CurrentItem();
+                    abmBLBT=keyList.CurrentItem();
                     if(abmBLBT==null) {
                         f.appendText("Key Image Signature fails! \n");
                         return false;
@@ -601,7 +596,7 @@ namespace Peldador.VideoFinder70 {
                     // Status 1 is set on every loaded signature, as the test signature below also
                     // does.
                     myKeyList[d].setStatus(1);
-                    testList.Advance();
+                    keyList.Advance();
                     d++;
                 }
                 f.appendText("Key signatures loading Completed!\n");
@@ -654,7 +649,7 @@ namespace Peldador.VideoFinder70 {
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
                     f.pictureBox2.Image.Dispose();
-                    f.pictureBox2.Image=(System.Drawing.Image)bTempInitial;
+                    f.pictureBox2.Image=bTempInitial;
                     success=f.mainMenuToAPI.signature_Key_Signature(bTemp,0,0,
                     0,0);
                     if(success==false) {
@@ -858,7 +853,7 @@ namespace Peldador.VideoFinder70 {
                     }
                     f.pictureBox2.Image.Dispose();
                     f.pictureBox2.Image=null;
-                    f.pictureBox2.Image=(System.Drawing.Image)bTempInitial;
+                    f.pictureBox2.Image=bTempInitial;
                     string fileLong=f.videoSource.getVideoFile();
                     string fileDir=f.mainMenuToAPI.h70.getDirectory(fileLong);
                     string fileShort=f.mainMenuToAPI.h70.getFileName(fileLong);
@@ -979,7 +974,7 @@ namespace Peldador.VideoFinder70 {
                     f.pictureBox2.Image.Dispose();
                     bTemp=ipp80.getImageInPixelSize(bTempInitial,
                     f.gc.normalizedW,f.gc.normalizedW);
-                    f.pictureBox2.Image=(System.Drawing.Image)bTempInitial;
+                    f.pictureBox2.Image=bTempInitial;
                     success=f.mainMenuToAPI.signature_Key_Signature(bTemp,0,0,
                     0,0);
                     if(success==false) {
@@ -1046,10 +1041,10 @@ namespace Peldador.VideoFinder70 {
         /// truncated, not rounded, so float drift such as 2.9999 gives "000002_99" rather than
         /// "000003_00".
         /// </summary>
-        private String getIDNumber(float f) {
-            int fInt=(int)f;
+        private String getIDNumber(float seconds) {
+            int fInt=(int)seconds;
             // Cast truncates toward zero, so this is always 0..99 for non-negative times.
-            int @decimal=(int)(100*(f-fInt));
+            int hundredths=(int)(100*(seconds-fInt));
             string id="";
             if(fInt<10) {
                 id="00000"+fInt;
@@ -1066,10 +1061,10 @@ namespace Peldador.VideoFinder70 {
             }
             // Keeps the fraction at two digits so that 1.05 gives "_05" and cannot collide with
             // 1.5, which gives "_50".
-            if(@decimal<10) {
-                id=id+"_0"+@decimal;
+            if(hundredths<10) {
+                id=id+"_0"+hundredths;
             } else {
-                id=id+"_"+@decimal;
+                id=id+"_"+hundredths;
             }
             return id;
         }

@@ -241,7 +241,7 @@ namespace Peldador.VideoFinder70
 		/**
 		 * Load library from where ever you place it.
 		 */
-		public bool library_loadLib(string lib1_txt)
+		public bool library_loadLib(string libFile)
 		{
 			if (script.imageLibrary == null)
 			{
@@ -251,7 +251,7 @@ namespace Peldador.VideoFinder70
 
 			try
 			{
-				bool bValue=  script.imageLibrary.load(lib1_txt);
+				bool bValue=  script.imageLibrary.load(libFile);
 				if (bValue)
 				{
 					f.appendText("Library File loaded!\n");
@@ -259,7 +259,7 @@ namespace Peldador.VideoFinder70
 				else
 				{
 					// A failed load clears the console with setText, while success appends.
-					f.setText("Library File Fail :" + lib1_txt + "!\n");
+					f.setText("Library File Fail :" + libFile + "!\n");
 					return false;
 				}
 
@@ -320,7 +320,7 @@ namespace Peldador.VideoFinder70
 		/**
 		 * Load key library from where ever you place it.
 		 */
-		public bool library_loadLibKey(string lib1_txt)
+		public bool library_loadLibKey(string libFile)
 		{
 			if (f.myLib.keyLib == null)
 			{
@@ -330,7 +330,7 @@ namespace Peldador.VideoFinder70
 
 			try
 			{
-				bool bValue=  f.myLib.keyLib.load(lib1_txt);
+				bool bValue=  f.myLib.keyLib.load(libFile);
 				if (bValue)
 				{
 					f.appendText("Key Library File loaded!\n");
@@ -352,7 +352,7 @@ namespace Peldador.VideoFinder70
 		/**
 		 * Load source library from where ever you place it.
 		 */
-		public bool library_loadLibSource(string lib1_txt)
+		public bool library_loadLibSource(string libFile)
 		{
 			if (f.myLib.sourceLib == null)
 			{
@@ -362,7 +362,7 @@ namespace Peldador.VideoFinder70
 
 			try
 			{
-				bool bValue=  f.myLib.sourceLib.load(lib1_txt);
+				bool bValue=  f.myLib.sourceLib.load(libFile);
 				if (bValue)
 				{
 					f.appendText("Source Library File loaded!\n");
@@ -385,14 +385,14 @@ namespace Peldador.VideoFinder70
 		 * Save the source library to disk.
 		 * @return true if the library is saved successfully, false if otherwise.
 		 */      
-		public bool library_backup(string lib1_txt)
+		public bool library_backup(string libFile)
 		{
 			if (script.imageLibrary == null)
 			{
 				f.appendText("Unable to find a library !\n");
 				return false;
 			}
-			bool bValue= script.imageLibrary.backup(lib1_txt);
+			bool bValue= script.imageLibrary.backup(libFile);
 			return bValue;
 		}
 
@@ -611,18 +611,18 @@ namespace Peldador.VideoFinder70
 				results_Video_1_to_N.addImageName( fileName[i]  );
 				results_Video_1_to_N.addImagePath( filePath[i]  );
 
-				int ii =0;
+				int score =0;
 				try
 				{
 					// A score that is not a whole number, or a null score, is stored as 0, so for
 					// example "87.5" becomes "0".
-					ii = int.Parse(fileScore[i]);
+					score = int.Parse(fileScore[i]);
 				}
 				catch
 				{
-					ii =0;
+					score =0;
 				}
-				results_Video_1_to_N.addScore(     ii.ToString()  );
+				results_Video_1_to_N.addScore(     score.ToString()  );
 
 				results_Video_1_to_N.addX(        fileX[i]     );
 				results_Video_1_to_N.addY(        fileY[i]     );
@@ -680,16 +680,16 @@ namespace Peldador.VideoFinder70
 				results_Video_1_to_N.addImageName( fileName[i]  );
 				results_Video_1_to_N.addImagePath( filePath[i]  );
 
-				int ii =0;
+				int score =0;
 				try
 				{
-					ii = int.Parse(fileScore[i]);
+					score = int.Parse(fileScore[i]);
 				}
 				catch
 				{
-					ii =0;
+					score =0;
 				}
-				results_Video_1_to_N.addScore(     ii.ToString()  );
+				results_Video_1_to_N.addScore(     score.ToString()  );
 
 
 				results_Video_1_to_N.addX(        fileX[i]     );
@@ -801,7 +801,7 @@ namespace Peldador.VideoFinder70
 			//
 			// the neural filter points to the library
 			//
-			bValue = script.neuralFilter.setLibrary((Peldador.TransApplet70.ImageLibrary70.ImageLibrary)script.imageLibrary); 
+			bValue = script.neuralFilter.setLibrary(script.imageLibrary); 
 			if ( ! bValue )
 			{
 				f.setText("Dynamic Library Assignment Fails!\n");
@@ -988,7 +988,7 @@ namespace Peldador.VideoFinder70
 			//
 			// the neural filter points to the library
 			//
-			bValue = script.neuralFilter.setLibrary((Peldador.TransApplet70.ImageLibrary70.ImageLibrary)script.imageLibrary); 
+			bValue = script.neuralFilter.setLibrary(script.imageLibrary); 
 			if ( ! bValue )
 			{
 				f.setText("Dynamic Library Assignment Fails!\n");
@@ -1190,13 +1190,13 @@ namespace Peldador.VideoFinder70
 			string htmlFile2  = b1File.Substring(0, i) + ".html";
 
 			// write out tabulated file
-			string s1 = script.results_1N.toStringTextFile();
-			string s2 = script.results_1N.toStringHtmlFile1(key);
-			string s4 = script.results_1N.toStringHtmlFile2(key);
+			string sText = script.results_1N.toStringTextFile();
+			string sHtml1 = script.results_1N.toStringHtmlFile1(key);
+			string sHtml2 = script.results_1N.toStringHtmlFile2(key);
 
 			try
 			{
-				bValue = h70.saveFile(b1File, s1);
+				bValue = h70.saveFile(b1File, sText);
 				if (!bValue)
 				{
 					f.appendText(b1File + " creation fails!\n");
@@ -1207,9 +1207,9 @@ namespace Peldador.VideoFinder70
 
 				// The two HTML writes ignore their results, so only the text file decides the
 				// return value.
-				bValue = h70.saveFile(htmlFile1, s2);
+				bValue = h70.saveFile(htmlFile1, sHtml1);
 
-				bValue = h70.saveFile(htmlFile2, s4);
+				bValue = h70.saveFile(htmlFile2, sHtml2);
 
 			}
 			catch (Exception e) 
@@ -1257,10 +1257,10 @@ namespace Peldador.VideoFinder70
 			sbNN.Append(key);
 			// Each line ends in a carriage return and a newline, so key blocks are separated by
 			// Windows line breaks.
-			sbNN.Append("" + (char)13 + '\n');
+			sbNN.Append("\r\n");
 			string results  = script.results_1N.toStringTextFile();
 			sbNN.Append(results);
-			sbNN.Append("" + (char)13 + '\n');
+			sbNN.Append("\r\n");
 			return true;
 		}
 
