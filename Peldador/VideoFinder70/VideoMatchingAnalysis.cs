@@ -473,7 +473,6 @@ namespace Peldador.VideoFinder70
             if (!done)
             { return this.errorCode; }
 
-            if (!done) { return this.errorCode; }
             done = preprocessing_GetDemension();
             if (!done)
             { this.errorCode = 10110; return this.errorCode; }
@@ -483,8 +482,6 @@ namespace Peldador.VideoFinder70
             if (!done)
             { this.errorCode = 10120; return this.errorCode; }
 
-            if (!done)
-            { return this.errorCode; }
             done = processing_GetDimension();
             if (!done)
             { this.errorCode = 10210; return this.errorCode; }
