@@ -31,7 +31,7 @@ namespace Peldador.TransApplet70.NeuralNet70 {
          ImageSignatureFilter70.ImageSignatureFilter signatureFilter1, BioFilter70.BioFilter bf701, NeuralFilter70.NeuralFilter nf701)
 		{
             // display must be set before the layer is built, because the layer data constructor
-            // reads a.display.
+            // reads owner.display.
             display = display1;
             msg = new MessageWindow(display);
             nnLayer = new NeuralNetLayer(this, imagePacket1, reductionFilter1, signatureFilter1, bf701, nf701);

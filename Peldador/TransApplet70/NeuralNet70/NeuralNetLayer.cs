@@ -19,11 +19,11 @@ namespace Peldador.TransApplet70.NeuralNet70
 		/// <summary>
 		/// p is set before the trainer is built, because the trainer reads p.p.display.
 		/// </summary>
-		public NeuralNetLayer(NeuralNet70 a1, ImagePacket70.ImagePacket70 imagePacket1, ReductionFilter70.ReductionFilter70 reductionFilter1,
+		public NeuralNetLayer(NeuralNet70 owner1, ImagePacket70.ImagePacket70 imagePacket1, ReductionFilter70.ReductionFilter70 reductionFilter1,
 			ImageSignatureFilter70.ImageSignatureFilter signatureFilter1, BioFilter70.BioFilter bf701, NeuralFilter70.NeuralFilter nf701)
-			: base(a1, imagePacket1, reductionFilter1, signatureFilter1, bf701, nf701)
+			: base(owner1, imagePacket1, reductionFilter1, signatureFilter1, bf701, nf701)
 		{
-			p = a1;
+			p = owner1;
 			abmnlt = new abmNeuralLayerTrain(this);
 			abmnls = new abmNeuralLayerSearch(this);
 		}

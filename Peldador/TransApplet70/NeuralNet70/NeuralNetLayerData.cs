@@ -58,23 +58,23 @@ namespace Peldador.TransApplet70.NeuralNet70 {
 
         
 
-        internal NeuralNet70 a;
+        internal NeuralNet70 owner;
         internal Helper70.Helper70 f;
 
-        public NeuralNetLayerData(NeuralNet70 a1, ImagePacket70.ImagePacket70 imagePacket1, ReductionFilter70.ReductionFilter70 reductionFilter1, 
+        public NeuralNetLayerData(NeuralNet70 owner1, ImagePacket70.ImagePacket70 imagePacket1, ReductionFilter70.ReductionFilter70 reductionFilter1, 
             ImageSignatureFilter70.ImageSignatureFilter signatureFilter1, BioFilter70.BioFilter bf701, NeuralFilter70.NeuralFilter nf701)
 		{
-            a = a1;
+            owner = owner1;
             imagePacket = imagePacket1;
             reductionFilter = reductionFilter1;
             signatureFilter = signatureFilter1;
             bf70 = bf701;
             nf70 = nf701;
-            f = new Helper70.Helper70(a.display);
+            f = new Helper70.Helper70(owner.display);
 
             // The locator must exist before the helper is built, because the helper keeps this
             // reference.
-            abmSeg = new PolyApplet63_SegLocator(a.display);
+            abmSeg = new PolyApplet63_SegLocator(owner.display);
             abmHelperSeg = new abmNeuralLayerAbmHelperSeg(abmSeg);
             abmAutoSeg = new abmNeuralLayerAutoSeg();
             abmInterface = new abmNeuralLayerInterface((NeuralNetLayer)this);
