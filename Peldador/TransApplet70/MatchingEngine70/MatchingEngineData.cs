@@ -10,7 +10,7 @@ namespace Peldador.TransApplet70.MatchingEngine70
 	/// </summary>
 	public class MatchingEngineData
 	{
-		internal MatchingEngine a;
+		internal MatchingEngine engine;
 		internal RichTextBox display;
 		internal MessageWindow msg;
 		
@@ -35,10 +35,10 @@ namespace Peldador.TransApplet70.MatchingEngine70
 		internal int sensitivity = 0;
 		internal int blurring = 0;
 		
-		public MatchingEngineData(MatchingEngine a1)
+		public MatchingEngineData(MatchingEngine engine1)
 		{
-			a = a1;
-			display = a.display;
+			engine = engine1;
+			display = engine.display;
 			msg = new MessageWindow(display);
 			// Untrained defaults, so a match works before any training is linked.
 			training = new MatchingEngineTraining70.MatchingEngineTraining70(display);
