@@ -47,7 +47,6 @@ namespace Peldador.TransApplet70.MatchingEngine70
 			ImageLibrary70.abmBioLayerBioTemplate t;
 			int point = 0;
 			int count = 0;
-			int totalMatches = 0;
 			try
 			{
 				point = 1;
@@ -127,8 +126,7 @@ namespace Peldador.TransApplet70.MatchingEngine70
 					}	
 				}
 				
-				totalMatches +=count;
-				appendText("Total Number of Matches = " + totalMatches +"\n");
+				appendText("Total Number of Matches = " + count +"\n");
 				
 			}
 			catch (Exception e1)
@@ -148,7 +146,6 @@ namespace Peldador.TransApplet70.MatchingEngine70
 		public bool neuralFilterMatch_1ToN_2007(ImageSignature70.ImageSignature sig)
 		{
 			int count = 0;
-			int totalMatches = 0;
 			ImageLibrary70.abmBioLayerBioTemplate t;
 			int point = 0;
 			try
@@ -187,8 +184,6 @@ namespace Peldador.TransApplet70.MatchingEngine70
 				out63.clear();
 				
 				bioArray.Reset();
-				
-				bioArray.Reset();
 				int i = 0;
 				while( ! bioArray.EndOfList() )
 				{ 
@@ -209,8 +204,7 @@ namespace Peldador.TransApplet70.MatchingEngine70
 					bioArray.Advance();
 				}	
 				
-				totalMatches +=count;
-				appendText("Total Number of Matches = " + totalMatches + " Total Number of signatures = " + i +"\n");
+				appendText("Total Number of Matches = " + count + " Total Number of signatures = " + i +"\n");
 				
 			}
 			catch (Exception e1)
@@ -246,11 +240,10 @@ namespace Peldador.TransApplet70.MatchingEngine70
 			if(sig1.getStatus() <= 0) { appendText("No Signature! \n"); return -1; }
 			
 			
-			ImageLibrary70.abmBioLayerBioTemplate incomingTemplate = getAbmBioLayerBioTemplate( sig );	
-			if(incomingTemplate == null) { appendText("Signature convertion fails! \n"); return -1; }	
-			appendText( "" + incomingTemplate.getDir() + incomingTemplate.getFileName() + "\n");
+			ImageLibrary70.abmBioLayerBioTemplate t = getAbmBioLayerBioTemplate( sig );	
+			if(t == null) { appendText("Signature convertion fails! \n"); return -1; }	
+			appendText( "" + t.getDir() + t.getFileName() + "\n");
 			
-			ImageLibrary70.abmBioLayerBioTemplate t=incomingTemplate ;
 			ImageLibrary70.abmBioLayerBioTemplate t1 = getAbmBioLayerBioTemplate( sig1 );	
 			
 			bool r = testTemplateVsLib( t , t1 );
@@ -301,10 +294,9 @@ namespace Peldador.TransApplet70.MatchingEngine70
 			if(sig1 == null) { appendText("No Signature! \n"); return -1; }
 
 			
-			ImageLibrary70.abmBioLayerBioTemplate incomingTemplate = getAbmBioLayerBioTemplate( sig );	
-			if(incomingTemplate == null) { appendText("Signature convertion fails! \n"); return -1; }	
+			ImageLibrary70.abmBioLayerBioTemplate t = getAbmBioLayerBioTemplate( sig );	
+			if(t == null) { appendText("Signature convertion fails! \n"); return -1; }	
 			
-			ImageLibrary70.abmBioLayerBioTemplate t=incomingTemplate ;
 					
 			ImageLibrary70.abmBioLayerBioTemplate t1 = getAbmBioLayerBioTemplate( sig1 );
 			if(t1 == null) { appendText("Signature convertion fails! \n"); return -1; }		
