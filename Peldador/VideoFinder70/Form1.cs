@@ -52,7 +52,7 @@ namespace Peldador.VideoFinder70
 
 		public Form1()
 		{
-			// The worker jobs call the form and the picture views from their own thread.
+			// The worker jobs call the form from their own thread.
 			Control.CheckForIllegalCrossThreadCalls = false;
 			InitializeComponent();
 			written = new TextBoxBase[] { richTextBox1, richTextBox2, textBox1, textBox2 };
